@@ -1,0 +1,20 @@
+namespace UnitConversion
+{
+    /// <summary>
+    /// Every value needs an entry in one of the Conversion tables.
+    /// </summary>
+    public enum Unit
+    {
+        Gallon,
+        Pint,
+        HalfPint,
+        Quart,
+        Ounce,
+        Liter,
+        MilliLiter,
+        Gram,
+        KiloGram,
+        Pound,
+        FiveGallon
+    }
+}

@@ -1,0 +1,10 @@
+namespace MITEVEX.LANNERO.DataAccess
+{
+    public interface IAuthenticationUserControlDataAccess
+    {
+        /// <summary>
+        /// Lists the painters of one mix account.
+        /// </summary>
+        System.Collections.Generic.List<Domain.User.Painter> GetPainters(int mixAccountID);
+    }
+}

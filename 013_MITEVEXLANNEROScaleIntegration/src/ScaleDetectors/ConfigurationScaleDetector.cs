@@ -1,0 +1,56 @@
+using System;
+using System.Configuration;
+using System.Reflection;
+using MITEVEX.LANNERO.ScaleIntegration.ScaleConnections;
+using MITEVEX.LANNERO.ScaleIntegration.ScaleControllers;
+
+namespace MITEVEX.LANNERO.ScaleIntegration.ScaleDetectors
+{
+public class ConfigurationScaleDetector : IScaleDetector
+{
+   private const string NO_SCALE_FOUND_MESSAGE = "No Scale found";
+   private const string SCALE_NOT_SET_TO_GRAMS = "Scale not set to grams";
+   private const string SCALES = "Scales";
+
+   public IScaleController GetScaleController()
+   {
+      return GetScaleController(false);
+   }
+
+   /// <summary>
+   /// Builds the controller straight from the active entries, without probing the scale. Missing
+   /// section or type, a bad constructor, or any other failure becomes NoScaleFoundException.
+   /// </summary>
+   public IScaleController GetScaleController(bool loogingEnabled)
+   {
+      IScaleController scaleController;
+      try
+      {
+         object section = ConfigurationManager.GetSection(SCALES)as ScaleConfigurationSettings;
+         string namespaceName = Assembly.GetExecutingAssembly().ToString();
+         string scaleDeviceType = ((ScaleConfigurationSettings)section).GetTypeNameOfActiveConnection();
+         string portName = ((ScaleConfigurationSettings)section).GetScaleConnectionString();
+
+         object[] args = new object[] { portName };
+
+         var scaleConnection = (IScaleConnection)Activator.CreateInstance(namespaceName, scaleDeviceType,
+            false, BindingFlags.Default, null, args, null, null).Unwrap();
+
+         var objectHandle = ((ScaleConfigurationSettings)section).GetActiveScaleDeviceType();
+         object[] objArray2 = new object[] { scaleConnection, loogingEnabled };
+         // The type must have a constructor taking (IScaleConnection, bool).
+         scaleController = (IScaleController)Activator.CreateInstance(namespaceName, objectHandle,
+            false, BindingFlags.Default, null, objArray2, null, null).Unwrap();
+      }
+      catch (ScaleNotInGramsException)
+      {
+         throw;         
+      }
+      catch (Exception exception)
+      {
+         throw new NoScaleFoundException(NO_SCALE_FOUND_MESSAGE, exception);
+      }
+      return scaleController;
+   }
+}
+}
