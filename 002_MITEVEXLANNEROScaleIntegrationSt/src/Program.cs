@@ -73,7 +73,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.Starter
         private static void CopyAndLaunchUpdater(string currentInstallationDirectory)
         {
             var filesToCopy = new List<string>();
-            filesToCopy.Add("Ionic.Zip.dll");
+            filesToCopy.Add("DotNetZip.dll");
             filesToCopy.Add("MITEVEX.LANNERO.ScaleIntegration.Updater.exe");
 
             foreach (var filename in filesToCopy)
