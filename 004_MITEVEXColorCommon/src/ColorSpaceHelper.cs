@@ -241,7 +241,7 @@ namespace MITEVEX.Color.Common
             double[] rgb = new double[3];
             // Linear matrix step from XYZ to linear RGB.
             rgb[0] = x * 3.2410 - y * 1.5374 - z * 0.4986; // (3 x 1) x (3 x 3) x (3 x 1)
-            rgb[1] = -x * 0.9692 + y * 1.8760 - z * 0.0416;
+            rgb[1] = -x * 0.9692 + y * 1.8760 + z * 0.0416;
             rgb[2] = x * 0.0556 - y * 0.2040 + z * 1.0570;
 
             for (var i = 0; i < 3; i++)

@@ -17,9 +17,16 @@ namespace MITEVEX.Color.Common
             // gives the square root of 0.5, about 0.707.
             double g = Math.Sqrt(Math.Pow(cBar, 7) / (Math.Pow(cBar, 7) + Math.Pow(25, 7)));
 
-            // When the hues are more than 180 degrees apart, 360 is added so the mean falls on the
-            // short arc.
-            double hBar = ((lab1.h - lab2.h) > 180) ? ((lab1.h + lab2.h + 360) / 2) : ((lab1.h + lab2.h) / 2);
+            // G step: a' = (1 + G) * a with G = (1 - g) / 2. Chroma, hue, the mean chroma and g
+            // (for RT) below all use these primed colours.
+            lab1 = new CIELab(lab1.L, (1 + (1 - g) / 2) * lab1.A, lab1.B);
+            lab2 = new CIELab(lab2.L, (1 + (1 - g) / 2) * lab2.A, lab2.B);
+            cBar = (lab1.C + lab2.C) / 2;
+            g = Math.Sqrt(Math.Pow(cBar, 7) / (Math.Pow(cBar, 7) + Math.Pow(25, 7)));
+
+            // When the hues are more than 180 degrees apart (either way round), 360 is added so
+            // the mean falls on the short arc; when either colour is neutral the mean is the sum.
+            double hBar = (lab1.C * lab2.C == 0) ? (lab1.h + lab2.h) : (Math.Abs(lab1.h - lab2.h) > 180) ? ((lab1.h + lab2.h + 360) / 2) : ((lab1.h + lab2.h) / 2);
 
             double T = 30 * Math.Exp(-(1 * Math.Pow((hBar - 275) / 25, 2)));
 
