@@ -5,6 +5,7 @@ using MITEVEX.LANNERO.Domain.Application;
 using MITEVEX.LANNERO.Domain.User;
 using System.Data;
 using MITEVEX.LANNERO.Common;
+using Constants = MITEVEX.LANNERO.Common.Constants;
 using IDbCommand = MITEVEX.LANNERO.DataAccess.DataProvider.IDbCommand;
 using IDataReader = MITEVEX.LANNERO.DataAccess.DataProvider.IDataReader;
 
@@ -125,7 +126,7 @@ namespace MITEVEX.LANNERO.DataAccess
 			IDatabase db = DatabaseFactory.CreateDatabase();
 			using (IDbCommand cmd = db.GetStoredProcCommand(StoredProcedures.Employee.GetAdminProfile))
 			{
-				db.AddInParameter(cmd, "P_USER_ID", DbType.Guid, Constants.AdminId);
+				db.AddInParameter(cmd, "P_USER_ID", DbType.Guid, Constants.Users.AdminId);
 				using (IDataReader reader = db.ExecuteReader(cmd))
 				{
 					if (reader.Read())

@@ -6,7 +6,7 @@ namespace MITEVEX.LANNERO.DataAccess
     /// This DbConvert class is responsible for null checking and handleing the default values
     /// during the db data access.
     /// </summary>
-    public class DbConvert
+    public static class DbConvert
     {
         /// <summary>
         /// Converts the int to DBNull value
@@ -35,7 +35,7 @@ namespace MITEVEX.LANNERO.DataAccess
         /// </summary>
         /// <param name="value">The value.</param>
         /// <returns></returns>
-        public static object ToDbTypeInt32(string value)
+        public static object ToDbTypeInt32(this string value)
         {
             if (string.IsNullOrEmpty(value))
             {
@@ -76,7 +76,7 @@ namespace MITEVEX.LANNERO.DataAccess
         /// <summary>
         /// An empty string is sent as DBNull as well as null.
         /// </summary>
-        public static object ToNullSafeString(string value)
+        public static object ToNullSafeString(this string value)
         {
             if (string.IsNullOrEmpty(value))
             {

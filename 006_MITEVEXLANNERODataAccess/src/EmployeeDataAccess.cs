@@ -92,6 +92,10 @@ namespace MITEVEX.LANNERO.DataAccess
             MembershipUser membership = provider.CreateChildUser(employee.Login, employee.Password, null,
                 employee.FirstName, employee.LastName, (string)null,
                 parentUserKey, out retVal, countryCode, currencyCode);
+            if (retVal != MembershipCreateStatus.Success)
+            {
+                return retVal;
+            }
 
             IDatabase database = DatabaseFactory.CreateDatabase();
             IDbCommand dbCommand =

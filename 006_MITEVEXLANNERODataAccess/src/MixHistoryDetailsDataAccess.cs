@@ -4,7 +4,7 @@ using System.Data;
 using MITEVEX.LANNERO.Common;
 using MITEVEX.LANNERO.DataAccess.Common;
 using MITEVEX.LANNERO.DataAccess.DataProvider;
-using MITEVEX.LANNERO.ExtensionMethods;
+using Constants = MITEVEX.LANNERO.Common.Constants;
 using MITEVEX.LANNERO.Domain.Formula.EnvironmentalInfo;
 using MITEVEX.LANNERO.Domain.Formula.Mix;
 using MITEVEX.LANNERO.Domain.Formula.Usage;

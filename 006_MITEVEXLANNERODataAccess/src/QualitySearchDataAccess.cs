@@ -26,7 +26,7 @@ namespace MITEVEX.LANNERO.DataAccess
         {
             IDatabase db = DatabaseFactory.CreateDatabase();
             string fleetName = string.Empty;
-            const string cmdText = StoredProcedures.Search.GetFleetName;
+            string cmdText = StoredProcedures.Search.GetFleetName;
             IDbCommand dbCommand = db.GetStoredProcCommand(cmdText);
             db.AddInParameter(dbCommand, "p_fleetCode", DbType.String, fleetCode);
             using (IDataReader dr = db.ExecuteReader(dbCommand))
@@ -47,7 +47,7 @@ namespace MITEVEX.LANNERO.DataAccess
 		List<QualitySearchResult> IQualitySearchDataAccess.GetQualitySearchResults(QualitySearchParameter parameters, Guid userId, int applicationId, bool searchAllCustomFormulas)
 		{
 		    IDatabase db = DatabaseFactory.CreateDatabase();
-		    const string cmdText = StoredProcedures.Search.GetQualitySearchResults;
+		    string cmdText = StoredProcedures.Search.GetQualitySearchResults;
 		    IDbCommand dbCommand = db.GetStoredProcCommand(cmdText);
             // Every search field is first added as null so both procedures always receive the full
             // parameter list; UpdateParameterValuesBySearchType then sets only the ones that fit
@@ -90,7 +90,7 @@ namespace MITEVEX.LANNERO.DataAccess
         List<QualitySearchResult> IQualitySearchDataAccess.GetQualitySearchResultsWithoutPrefs(QualitySearchParameter parameters, int applicationId)
         {
             IDatabase db = DatabaseFactory.CreateDatabase();
-            const string cmdText = StoredProcedures.Search.GetQualitySearchResultsWithoutPrefs;
+            string cmdText = StoredProcedures.Search.GetQualitySearchResultsWithoutPrefs;
             IDbCommand dbCommand = db.GetStoredProcCommand(cmdText);
             db.AddInParameter(dbCommand, "p_brandid", DbType.String, null);
 		    db.AddInParameter(dbCommand, "p_qualityCode", DbType.String, null);
@@ -143,7 +143,7 @@ namespace MITEVEX.LANNERO.DataAccess
         {
             switch (parameters.SearchType)
             {
-                case Common.Constants.SearchType.VehicleQualitySearch:
+                case LANNERO.Common.Constants.SearchType.VehicleQualitySearch:
                     // When the object is not the type the search type expects, no parameter is
                     // changed and every search field reaches the procedure as null, with only the
                     // search type, application, culture and, in one path, user values set.
@@ -158,7 +158,7 @@ namespace MITEVEX.LANNERO.DataAccess
                     }
                     break;
 
-                case Common.Constants.SearchType.CreateVehicleQualityFormulaFromPackage:
+                case LANNERO.Common.Constants.SearchType.CreateVehicleQualityFormulaFromPackage:
                     if (parameters is VehicleQualitySearchParameters)
                     {
                         VehicleQualitySearchParameters vqsParam = (VehicleQualitySearchParameters) parameters;
@@ -171,11 +171,11 @@ namespace MITEVEX.LANNERO.DataAccess
 
                         // this is to ensure that we search by the search type vehicle quality when this search is the.
                         // result of a search for create vehicle quality formula from package.
-                        collection["p_search_type"].Value = Common.Constants.SearchType.VehicleQualitySearch;
+                        collection["p_search_type"].Value = LANNERO.Common.Constants.SearchType.VehicleQualitySearch;
                     }
                     break;
 
-                case Common.Constants.SearchType.FleetQualitySearch:
+                case LANNERO.Common.Constants.SearchType.FleetQualitySearch:
                     if (parameters is FleetQualitySearchParameters fqsParam)
                     {
                         collection["p_fleetcode"].Value = fqsParam.FleetCode;
@@ -187,8 +187,8 @@ namespace MITEVEX.LANNERO.DataAccess
 
                 // Undefined falls through to the competitor branch, so an unset search type fills
                 // the supplier parameters when the object is CompetitorQualitySearchParameters.
-                case Common.Constants.SearchType.Undefined:
-                case Common.Constants.SearchType.CompetitorQualitySearch:
+                case LANNERO.Common.Constants.SearchType.Undefined:
+                case LANNERO.Common.Constants.SearchType.CompetitorQualitySearch:
                     if (parameters is CompetitorQualitySearchParameters cqsParam)
                     {
                         collection["p_supplier_code"].Value = cqsParam.SupplierCode;
@@ -209,7 +209,7 @@ namespace MITEVEX.LANNERO.DataAccess
         {
             string competitorName = string.Empty;
             IDatabase db = DatabaseFactory.CreateDatabase();
-            const string cmdText = StoredProcedures.Search.GetSupplierName;
+            string cmdText = StoredProcedures.Search.GetSupplierName;
             IDbCommand dbCommand = db.GetStoredProcCommand(cmdText);
             db.AddInParameter(dbCommand, "p_supplierCode", DbType.String, supplierCode);
             using (IDataReader dr = db.ExecuteReader(dbCommand))

@@ -8,7 +8,6 @@ using MITEVEX.LANNERO.Domain.Search;
 using MITEVEX.LANNERO.Domain.User;
 using MITEVEX.LANNERO.Domain.Scale;
 using MITEVEX.LANNERO.Domain.Formula.Mix;
-using MITEVEX.LANNERO.Primatives.ExtensionMethods;
 using IDbCommand = MITEVEX.LANNERO.DataAccess.DataProvider.IDbCommand;
 using IDataReader = MITEVEX.LANNERO.DataAccess.DataProvider.IDataReader;
 
@@ -401,7 +400,7 @@ namespace MITEVEX.LANNERO.DataAccess
         /// </summary>
         private static Predicate<Mix> InList(List<int> idList)
         {
-            return mix => idList.Contains(mix.MixQueueId);
+            return mix => idList.Contains(mix.MixQueueID);
         }
     }
 }

@@ -6,6 +6,7 @@ using MITEVEX.LANNERO.Domain.Search;
 using MITEVEX.LANNERO.DataAccess.DataProvider;
 using MITEVEX.LANNERO.Domain.Parameters;
 using MITEVEX.LANNERO.Common;
+using Constants = MITEVEX.LANNERO.Common.Constants;
 using IDbCommand = MITEVEX.LANNERO.DataAccess.DataProvider.IDbCommand;
 using IDataReader = MITEVEX.LANNERO.DataAccess.DataProvider.IDataReader;
 

@@ -167,5 +167,16 @@ namespace MITEVEX.LANNERO.Common
                 faces.Add(face);
             }
         }
+
+        /// <summary>
+        /// The text in the current UI culture, from the LocalizedResources resources; a text they
+        /// do not hold comes back unchanged.
+        /// </summary>
+        public static string Translate(this string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return value;
+            return LocalizedConstants.Resources.GetString(value) ?? value;
+        }
     }
 }

@@ -129,6 +129,7 @@ namespace MITEVEX.LANNERO.DataAccess.Common
 
             IDatabase database = DatabaseFactory.CreateDatabase();
             IDbCommand command = database.GetStoredProcCommand(StoredProcedures.Search.GetModelsForManufacturer);
+            database.AddInParameter(command, "p_div_cd", DbType.Int32, divisionCode);
 
             using (IDataReader reader = database.ExecuteReader(command))
             {

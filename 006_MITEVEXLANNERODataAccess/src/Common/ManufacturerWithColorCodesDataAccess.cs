@@ -1,6 +1,7 @@
 namespace MITEVEX.LANNERO.DataAccess.Common
 {
     using MITEVEX.LANNERO.Common;
+    using Constants = MITEVEX.LANNERO.Common.Constants;
     using MITEVEX.LANNERO.DataAccess.DataProvider;
     using MITEVEX.LANNERO.Domain.Formula.Usage;
     using System.Collections.Generic;

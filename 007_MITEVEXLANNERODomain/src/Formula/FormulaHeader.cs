@@ -64,7 +64,7 @@ namespace MITEVEX.LANNERO.Domain.Formula
             CostSuffixID = costSuffixID;
             _costSuffix = costSuffix;
             _alternateEffectiveDate = alternateEffectiveDate;
-            _msdsFile = msdsFile;
+            MSDSFile = msdsFile;
             PDSFile = pdsFile;
             _photoIndicator = photoIndicator;
             _formulaType = formulaType;

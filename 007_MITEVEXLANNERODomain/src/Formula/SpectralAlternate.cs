@@ -4,6 +4,8 @@ using System.Drawing;
 
 namespace MITEVEX.LANNERO.Domain.Formula
 {
+    using Color = System.Drawing.Color;
+
     /// <summary>
     /// A formula alternate found by spectral matching, with its DeltaE distance and its L, a, b
     /// readings per angle. Only DeltaEValue and the display fields can change after construction.

@@ -1,5 +1,6 @@
 using System;
 using MITEVEX.LANNERO.Common;
+using Constants = MITEVEX.LANNERO.Common.Constants;
 using MITEVEX.LANNERO.Domain.Formula;
 
 namespace MITEVEX.LANNERO.Domain.Keys

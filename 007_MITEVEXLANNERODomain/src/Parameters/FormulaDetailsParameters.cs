@@ -1,4 +1,5 @@
 using MITEVEX.LANNERO.Common;
+using Constants = MITEVEX.LANNERO.Common.Constants;
 using MITEVEX.LANNERO.Domain.Formula;
 
 namespace MITEVEX.LANNERO.Domain.Parameters

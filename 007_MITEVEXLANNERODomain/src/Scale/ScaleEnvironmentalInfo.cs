@@ -99,9 +99,9 @@ namespace MITEVEX.LANNERO.Domain.Scale
             foreach (var ingredient in _ingredients)
             {
                 var ingredientWeight = GetIngredientWeight(ingredient);
-                // Grams divided by grams per gallon gives gallons poured. A zero
-                // GallonWeightInGrams throws DivideByZeroException.
-                var volumetricWeight = ingredientWeight/ingredient.GallonWeightInGrams;
+                // Grams divided by grams per gallon gives gallons poured. An empty ingredient
+                // (GallonWeightInGrams 0) adds no volume.
+                var volumetricWeight = ingredient.GallonWeightInGrams > 0 ? ingredientWeight/ingredient.GallonWeightInGrams : 0;
                 vhapsCount += (ingredientWeight * ingredient.VhapsCount);
                 volumetricWeightCount += (volumetricWeight);
             }

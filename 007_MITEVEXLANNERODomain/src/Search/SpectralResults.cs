@@ -3,6 +3,8 @@ using System.Drawing;
 
 namespace MITEVEX.LANNERO.Domain.Search
 {
+    using Color = System.Drawing.Color;
+
     /// <summary>
     /// A stored colour measurement. The parameterless constructor leaves the ID at zero, the date
     /// at DateTime.MinValue and L, a, b at zero, and none of these can be set later.

@@ -1,6 +1,7 @@
 using System;
 using System.Security.Principal;
 using MITEVEX.LANNERO.Common.Constants;
+using ApplicationId = MITEVEX.LANNERO.Common.Constants.ApplicationId;
 
 namespace MITEVEX.LANNERO.Domain.User
 {

@@ -64,13 +64,13 @@ namespace MITEVEX.LANNERO.Domain.Formula.Recipe
 
         /// <summary>
         /// Despite the name, this is the fraction of a gallon that this line's weight represents,
-        /// not a weight. For example, 378.5 g over a gallon weight of 3785 g gives 0.1. A gallon
-        /// weight of 0 makes decimal division throw DivideByZeroException, and so do the three cost
-        /// properties below.
+        /// not a weight. For example, 378.5 g over a gallon weight of 3785 g gives 0.1. An empty
+        /// ingredient (gallon weight 0) has no volume and gives 0, as do the three cost properties
+        /// below.
         /// </summary>
         public decimal GallonWeightInGrams
         {
-            get { return _nonCumulativeWeight/_gallonWeightInGrams; }
+            get { return _gallonWeightInGrams > 0 ? _nonCumulativeWeight/_gallonWeightInGrams : 0; }
         }
 
         public decimal GramWeight

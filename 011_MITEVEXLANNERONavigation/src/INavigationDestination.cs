@@ -1,0 +1,9 @@
+namespace MITEVEX.LANNERO.Navigation
+{
+    /// <summary>
+    /// Marks a navigation target.
+    /// </summary>
+    public interface INavigationDestination
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using MITEVEX.LANNERO.Common.Constants;
+using MITEVEX.LANNERO.Domain.Formula;
+using MITEVEX.LANNERO.Domain.Formula.Usage;
+using MITEVEX.LANNERO.Domain.Search;
+using Xunit;
+
+namespace Backend.Tests.Domain
+{
+    public class FormulaHeaderTests
+    {
+        [Fact]
+        public void TheHeaderKeepsItsFilesAndBuildsTheSalesNumber()
+        {
+            var header = new FormulaHeader("12345", "05", "L1", "SW", "AWX", "P", "Acrylic", "1", "F1", "1234", "Red", null, "BC", "Basecoat",
+                "C1", "B", DateTime.Today, "msds.pdf", "pds.pdf", "Y", FormulaType.Standard, false, " A ", "CAT");
+
+            Assert.Equal("msds.pdf", header.MSDSFile);
+            Assert.Equal("pds.pdf", header.PDSFile);
+            // The cost suffix shows only when the featureSettings section turns it on.
+            Assert.Equal("1234-05", header.SalesNumberCostSuffix);
+        }
+
+        [Fact]
+        public void VehiclePartsAreListedOnce()
+        {
+            var results = new VehicleSearchResults { VehiclePartList = new HashSet<VehiclePart> { new VehiclePart("1", "Hood"), new VehiclePart("1", "Hood"), new VehiclePart("2", "Door") } };
+
+            Assert.Equal("Hood, Door", results.VehiclePartDescription);
+        }
+    }
+}
