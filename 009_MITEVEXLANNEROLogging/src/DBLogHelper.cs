@@ -41,7 +41,7 @@ namespace MITEVEX.LANNERO.Logging
                 // so callers see one exception type with the cause kept as the inner exception.
                 DbLogDataAccess.LogError(_applicationName, ServerName, exception.Message,
                                          exception.GetType().ToString(),
-                                         exception.StackTrace, BrowserName, ReferringUrl, Url, Ip, UserName,
+                                         exception.StackTrace ?? string.Empty, BrowserName, ReferringUrl, Url, Ip, UserName,
                                          AdditionalInfo);
             }
             catch (Exception e)
@@ -85,7 +85,8 @@ namespace MITEVEX.LANNERO.Logging
             if (exceptionType.Length > 50)
                 exceptionType = exceptionType.Substring(0, 49);
             // Message and stack trace are cut to 3999 characters when they exceed 4000; a null
-            // message or stack trace throws here instead.
+            // message throws here instead (an exception never thrown has no stack trace, so
+            // LogException(Exception) passes an empty one).
             if (message.Length > 4000)
                 message = message.Substring(0, 3999);
             if (stackTrace.Length > 4000)

@@ -8,7 +8,10 @@ namespace MITEVEX.LANNERO.Logging
         General = 0,
         ScaleController = 1,
         Trace = 2,
-        ApplicationError = 3
+        ApplicationError = 3,
+        LanneroLog = 4,
+        Exception = 5,
+        Scales = 6
     }
     public enum Priority
     {
@@ -188,8 +191,9 @@ namespace MITEVEX.LANNERO.Logging
             _logFilesPurged = true;
 
             // Saving rewrites the executable's configuration file, so the new file paths persist
-            // and take effect where the logging block reads that file.
-            configuration.Save();
+            // and take effect where the logging block reads that file. Saved in full: Mono's default
+            // (Modified) save drops every section that was read but not changed, such as appSettings.
+            configuration.Save(System.Configuration.ConfigurationSaveMode.Full);
         }
         public static void PurgeExcessFiles(string actualFileName, int numberOfLogFilesToKeep)
         {
