@@ -263,6 +263,19 @@ namespace UnitConversion
                     Unit = Unit.Pound,
                     UnitType = UnitType.Weight,
                     ConversionFactor  = 453.59237m
+                },
+                new UnitOfMeasure
+                {
+                    Unit = Unit.Milligram,
+                    UnitType = UnitType.Weight,
+                    ConversionFactor = 0.001m
+                },
+                new UnitOfMeasure
+                {
+                    // 112 pounds.
+                    Unit = Unit.HundredweightUK,
+                    UnitType = UnitType.Weight,
+                    ConversionFactor = 50802.34544m
                 }
             });
         }

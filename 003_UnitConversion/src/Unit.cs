@@ -15,6 +15,12 @@ namespace UnitConversion
         Gram,
         KiloGram,
         Pound,
-        FiveGallon
+        FiveGallon,
+        Milligram,
+        HundredweightUK,
+
+        // The adapter's spellings of two units above.
+        Milliliter = MilliLiter,
+        Kilogram = KiloGram
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using AutoMapper;
 using MITEVEX.LANNERO.Domain.Formula.Recipe;
 using MITEVEX.LANNERO.Domain.Scale;
@@ -7,65 +10,108 @@ namespace MITEVEX.LANNERO.Adapter
 {
     public static class UnitConversionAdapter
     {
+        private static readonly List<Action<IMapperConfigurationExpression>> Mappings = new List<Action<IMapperConfigurationExpression>>();
+
+        // The short unit codes UnitAdapter reads.
+        private static readonly string[] UnitCodes = { "G", "Q", "P", "O", "L", "ML", "Gm", "K", "Po", "M", "H" };
+
+        /// <summary>
+        /// The static Mapper takes its whole configuration at once, so every mapping asked for so
+        /// far is applied again; each may be asked for any number of times, in any order.
+        /// </summary>
+        private static void Initialize(Action<IMapperConfigurationExpression> mapping)
+        {
+            if (!Mappings.Any(m => m.Method == mapping.Method))
+            {
+                Mappings.Add(mapping);
+            }
+
+            Mapper.Reset();
+            Mapper.Initialize(cfg => Mappings.ForEach(m => m(cfg)));
+        }
+
         public static void CreateMapping()
         {
-            // Each CreateMap call here targets the same type pair, and each adds one member rule;
-            // the rules together define the full ingredient-to-resizable mapping.
-            Mapper.CreateMap<FormulaIngredient, IResizable>()
+            Initialize(CreateMapping);
+        }
+
+        public static void CreateMappingForScale()
+        {
+            Initialize(CreateMappingForScale);
+        }
+
+        private static void CreateMapping(IMapperConfigurationExpression cfg)
+        {
+            // One map per type pair; each statement adds one member rule, and the rules together
+            // define the full ingredient-to-resizable mapping.
+            var toResizable = cfg.CreateMap<FormulaIngredient, IResizable>();
+            var toIngredient = cfg.CreateMap<IResizable, FormulaIngredient>();
+
+            toResizable
                 .ForMember(
                     destination => destination.UnitOfDensity,
                     options => options
-                        .ResolveUsing<UnitOfDensityTypeResolver>()
-                        .FromMember(x => x));
+                        .MapFrom<UnitOfDensityTypeResolver>());
 
-            Mapper.CreateMap<FormulaIngredient, IResizable>().ForMember(
+            toResizable.ForMember(
                 destination => destination.Amount,
                 options => options.MapFrom(source => source.Weight));
 
             // Ingredient unit codes are strings; the resolver turns them into Unit values via
             // UnitAdapter.
-            Mapper.CreateMap<FormulaIngredient, IResizable>().ForMember(
+            toResizable.ForMember(
                 destination => destination.UnitOfAmount,
-                options => options.ResolveUsing<UnitResolverForFormulaIngredient>().ConstructedBy(() => new UnitResolverForFormulaIngredient()));
+                options => options.MapFrom(new UnitResolverForFormulaIngredient()));
 
-            Mapper.CreateMap<FormulaIngredient, IResizable>().ForMember(
+            toResizable.ForMember(
                 destination => destination.Density,
                 options => options.MapFrom(source => source.Density));
 
             // Reverse direction copies the converted amount back into Weight along with its units
             // and density.
-            Mapper.CreateMap<IResizable, FormulaIngredient>().ForMember(
+            toIngredient.ForMember(
                 destination => destination.UnitOfDensity,
                 options => options.MapFrom(source => source.UnitOfDensity));
 
-            Mapper.CreateMap<IResizable, FormulaIngredient>().ForMember(
+            toIngredient.ForMember(
                 destination => destination.Weight,
                 options => options.MapFrom(source => source.Amount));
 
-            Mapper.CreateMap<IResizable, FormulaIngredient>().ForMember(
+            // Written as the unit code UnitAdapter reads back, not as the enum name.
+            toIngredient.ForMember(
                 destination => destination.UnitOfAmount,
-                options => options.MapFrom(source => source.UnitOfAmount));
+                options => options.MapFrom(source => UnitCode(source.UnitOfAmount)));
 
-            Mapper.CreateMap<IResizable, FormulaIngredient>().ForMember(
+            toIngredient.ForMember(
                 destination => destination.Density,
                 options => options.MapFrom(source => source.Density));
         }
 
-        public static void CreateMappingForScale()
+        private static void CreateMappingForScale(IMapperConfigurationExpression cfg)
         {
             // Scale pours map only amount, unit and density; no density unit is set here and no
             // reverse mapping is defined.
-            Mapper.CreateMap<ScaleMixPour, IResizable>().ForMember(
+            var toResizable = cfg.CreateMap<ScaleMixPour, IResizable>();
+
+            toResizable.ForMember(
                 destination => destination.Amount,
                 options => options.MapFrom(source => source.Amount));
 
-            Mapper.CreateMap<ScaleMixPour, IResizable>().ForMember(
+            toResizable.ForMember(
                 destination => destination.UnitOfAmount,
-                options => options.ResolveUsing<UnitResolverForScaleMixPour>().ConstructedBy(() => new UnitResolverForScaleMixPour()));
+                options => options.MapFrom(new UnitResolverForScaleMixPour()));
 
-            Mapper.CreateMap<ScaleMixPour, IResizable>().ForMember(
+            toResizable.ForMember(
                 destination => destination.Density,
                 options => options.MapFrom(source => source.Density));
+        }
+
+        /// <summary>
+        /// The code UnitAdapter turns back into this unit; a unit with no code keeps its name.
+        /// </summary>
+        private static string UnitCode(Unit unit)
+        {
+            return UnitCodes.FirstOrDefault(code => UnitAdapter(code) == unit) ?? unit.ToString();
         }
 
         /// <summary>

@@ -9,9 +9,9 @@ namespace MITEVEX.LANNERO.Adapter
     /// Converts the domain density unit enum to the conversion library's enum by numeric value, so
     /// both enums must keep matching underlying values.
     /// </summary>
-    public class UnitOfDensityTypeResolver : ValueResolver<FormulaIngredient, UnitConversion.UnitOfDensity>
+    public class UnitOfDensityTypeResolver : IValueResolver<FormulaIngredient, UnitConversion.IResizable, UnitConversion.UnitOfDensity>
     {
-        protected override UnitConversion.UnitOfDensity ResolveCore(FormulaIngredient source)
+        public UnitConversion.UnitOfDensity Resolve(FormulaIngredient source, UnitConversion.IResizable destination, UnitConversion.UnitOfDensity destMember, ResolutionContext context)
         {
             UnitOfDensity unitOfDensity = source.UnitOfDensity;
             return (UnitConversion.UnitOfDensity) Enum.ToObject(typeof (UnitConversion.UnitOfDensity), unitOfDensity);

@@ -8,9 +8,9 @@ namespace MITEVEX.LANNERO.Adapter
     /// Resolves an ingredient's string unit code through the shared code table, so unknown codes
     /// become Gram.
     /// </summary>
-    public class UnitResolverForFormulaIngredient : ValueResolver<FormulaIngredient, UnitConversion.Unit>
+    public class UnitResolverForFormulaIngredient : IValueResolver<FormulaIngredient, UnitConversion.IResizable, UnitConversion.Unit>
     {
-        protected override UnitConversion.Unit ResolveCore(FormulaIngredient source)
+        public UnitConversion.Unit Resolve(FormulaIngredient source, UnitConversion.IResizable destination, UnitConversion.Unit destMember, ResolutionContext context)
         {
             return UnitConversionAdapter.UnitAdapter(source.UnitOfAmount);
         }

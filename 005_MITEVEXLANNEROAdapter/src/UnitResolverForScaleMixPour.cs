@@ -7,9 +7,9 @@ namespace MITEVEX.LANNERO.Adapter
     /// <summary>
     /// Resolves a scale pour's unit code with the same table and Gram fallback as ingredients.
     /// </summary>
-    public class UnitResolverForScaleMixPour : ValueResolver<ScaleMixPour, UnitConversion.Unit>
+    public class UnitResolverForScaleMixPour : IValueResolver<ScaleMixPour, UnitConversion.IResizable, UnitConversion.Unit>
     {
-        protected override UnitConversion.Unit ResolveCore(ScaleMixPour source)
+        public UnitConversion.Unit Resolve(ScaleMixPour source, UnitConversion.IResizable destination, UnitConversion.Unit destMember, ResolutionContext context)
         {
             return UnitConversionAdapter.UnitAdapter(source.UnitOfAmount);
         }

@@ -17,6 +17,10 @@ namespace MITEVEX.LANNERO.ManagementSystem
 
         const String PAINT_MATERIAL_COST_PREFIX = "FEX#";
 
+        const String PAINT_DEPARTMENT = "Paint";
+        const String RO_STATUS_COMPLETE = "Complete";
+        const String RO_STATUS_INCOMPLETE = "Incomplete";
+
         JobEntities _jobEntities;
         CustomerEntities _customerEntities;
         ShopEntities _shopEntities;
@@ -62,12 +66,37 @@ namespace MITEVEX.LANNERO.ManagementSystem
             _apiKey = connections.First(a => a.Contains("APIKey")).Split('=').Last();
         }
 
+        /// <summary>
+        /// Stops tracking every entity the job and customer contexts have loaded, so the next
+        /// queries start from what the service holds.
+        /// </summary>
         public void FlushCache()
         {
+            foreach (var context in new DataServiceContext[] { _jobEntities, _customerEntities })
+            {
+                foreach (var entity in context.Entities.Select(e => e.Entity).ToList())
+                {
+                    context.Detach(entity);
+                }
+            }
         }
 
+        /// <summary>
+        /// Stops tracking one RO's job with its vehicle, colour, lines and paint lines.
+        /// </summary>
         public void FlushCache(string roNumber)
         {
+            var tracked = _jobEntities.Entities.Select(e => e.Entity).ToList();
+            foreach (var job in tracked.OfType<Job>().Where(j => j.RONumber == roNumber))
+            {
+                var related = job.Lines.Cast<Object>()
+                    .Concat(tracked.OfType<PaintLine>().Where(p => p.JobId == job.Id))
+                    .Concat(new Object[] { job.Vehicle, job.Vehicle?.Color, job });
+                foreach (var entity in related.Where(e => e != null).ToList())
+                {
+                    _jobEntities.Detach(entity);
+                }
+            }
         }
 
 
@@ -89,6 +118,9 @@ namespace MITEVEX.LANNERO.ManagementSystem
             {
                 _jobEntities = new JobEntities(new Uri(new Uri(_baseUrl), _jobsServiceUrl));
                 _jobEntities.SendingRequest += ContextOnSendingRequest;
+                // The context lives as long as this instance. Jobs tracked by GetOpenROList (Vehicle
+                // only) must take the Lines and Color of later queries, so answers overwrite them.
+                _jobEntities.MergeOption = MergeOption.OverwriteChanges;
 
                 _customerEntities = new CustomerEntities(new Uri(new Uri(_baseUrl), _customersServiceUrl));
                 _customerEntities.SendingRequest += ContextOnSendingRequest;
@@ -320,8 +352,27 @@ namespace MITEVEX.LANNERO.ManagementSystem
             return retVal;
         }
 
+        /// <summary>
+        /// Adds a paint status entry to the job's status history; an unknown RO sends nothing.
+        /// </summary>
         public void PostROStatus(string roNumber, bool isComplete)
         {
+            var jobQuery = _jobEntities.Jobs.Where(a => a.RONumber == roNumber && a.ShopId == _shopId);
+            var job = ((DataServiceQuery<Job>)jobQuery).FirstOrDefault();
+
+            if (job != null)
+            {
+                _jobEntities.AddObject("StatusHistories", new StatusHistory()
+                {
+                    JobId = job.Id,
+                    ShopId = _shopId,
+                    ChangedOn = DateTime.Now,
+                    Department = PAINT_DEPARTMENT,
+                    UserName = _username,
+                    Status = isComplete ? RO_STATUS_COMPLETE : RO_STATUS_INCOMPLETE
+                });
+                _jobEntities.SaveChanges();
+            }
         }
 
         private static IEnumerable<String> GetNotesForJob(Int32 jobId)
