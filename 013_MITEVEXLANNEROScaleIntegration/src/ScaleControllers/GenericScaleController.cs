@@ -210,9 +210,10 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
 
         private void ParseScaleInfoResponse(string details)
         {
-            // Splits into at most four parts, so the last field keeps any further spaces. Fewer
-            // than four parts stores nothing, and GetScaleInfo then times out.
-            var values = details.Split(new[] { ' ' }, 4);
+            // The space left after the keyword is trimmed first. Splits into at most four parts,
+            // so the last field keeps any further spaces. Fewer than four parts stores nothing,
+            // and GetScaleInfo then times out.
+            var values = details.TrimStart().Split(new[] { ' ' }, 4);
             if (values.Length == 4)
             {
                 _scaleInfo = new ScaleInformation(values[0], values[1], values[2], values[3]);
@@ -229,8 +230,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
             string keyword = Regex.Match(data, @"^[^ ]+((?= )|$)").Value;
             // What remains after the keyword, including its leading space.
             string details = Regex.Replace(data, string.Format(@"^{0}", keyword), string.Empty);
-            // Unknown keywords are ignored. Key replies raise the matching event on whatever
-            // thread raises ReceiveResponse.
+            // Unknown keywords are ignored. Key replies raise the matching event, when subscribed,
+            // on whatever thread raises ReceiveResponse.
             switch (keyword)
             {
                 case "SWGT":
@@ -240,25 +241,25 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
                     ParseScaleInfoResponse(details);
                     break;
                 case "Y":
-                    Yes(this, EventArgs.Empty);
+                    ((IScaleController)this).FireYesEvent();
                     break;
                 case "N":
-                    No(this, EventArgs.Empty);
+                    ((IScaleController)this).FireNoEvent();
                     break;
                 case "A":
-                    Abort(this, EventArgs.Empty);
+                    ((IScaleController)this).FireAbortEvent();
                     break;
                 case "C":
-                    Continue(this, EventArgs.Empty);
+                    ((IScaleController)this).FireContinueEvent();
                     break;
                 case "U":
-                    Up(this, EventArgs.Empty);
+                    ((IScaleController)this).FireUpEvent();
                     break;
                 case "D":
-                    Down(this, EventArgs.Empty);
+                    ((IScaleController)this).FireDownEvent();
                     break;
                 case "S":
-                    StopScale(this, EventArgs.Empty);
+                    ((IScaleController)this).FireStopScaleEvent();
                     break;
             }
         }

@@ -25,11 +25,11 @@ public abstract class ScaleDetectorFactory
 #endregion
 #region Member Variables
    /// <summary>
-   /// Captures the value after "PortName=" up to the next comma, allowing one non-word character on
-   /// each side. Example: "PortName=COM1,BaudRate=9600" captures "COM1". A port name at the end of
-   /// the string, with no comma after it, is not matched.
+   /// Captures the value after "PortName=" up to the next comma or the end of the string, allowing
+   /// one non-word character on each side. Example: "PortName=COM1,BaudRate=9600" captures "COM1",
+   /// and so does "BaudRate=9600,PortName=COM1".
    /// </summary>
-   private static readonly Regex _matchPortName = new Regex("PortName\\s*=\\s*(\\W?\\w+\\W?),");
+   private static readonly Regex _matchPortName = new Regex("PortName\\s*=\\s*(\\W?\\w+\\W?)(,|$)");
    protected static bool _loggingEnabled;
    protected static LogHelper _logHelper = null;
 #endregion

@@ -625,8 +625,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
                 }
 
                 _stopWatch.Stop();
-                // Elapsed.Seconds is only the seconds component (0 to 59), not the total seconds.
-                _currentPourDuration = _stopWatch.Elapsed.Seconds;
+                // Whole seconds of the pour, minutes included.
+                _currentPourDuration = (int)_stopWatch.Elapsed.TotalSeconds;
             }
         }
 
