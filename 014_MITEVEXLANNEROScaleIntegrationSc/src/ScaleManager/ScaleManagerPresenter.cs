@@ -245,7 +245,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
                 _logHelper.WriteLog("_noScaleFound: " + _noScaleFound + "_isHavingException: " + _isHavingException);
 
                 // When the scale was never usable or the last transition failed, the state machine
-                // cannot be relied on to reach TurnOffScale, so everything is torn down and closed
+                // cannot be relied on to reach DumbScaleMode, so everything is torn down and closed
                 // here.
                 if (_noScaleFound || _isHavingException)
                 {
@@ -274,14 +274,14 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
                 }
                 else
                 {
-                    // StopScale is sent only from Idle or DisplayMessage. The window is then
-                    // closed by HandleTransitionCompleted once TurnOffScale is reached, not here.
-                    if ((_stateMachine.CurrentStateID == (int)ScaleStateMachineBase.StateID.Idle) ||
-                        (_stateMachine.CurrentStateID == (int)ScaleStateMachineBase.StateID.DisplayMessage))
+                    // StopScale is sent only from Menu or Finished. The window is then
+                    // closed by HandleTransitionCompleted once DumbScaleMode is reached, not here.
+                    if ((_stateMachine.CurrentStateID == (int)ScaleStateMachineBase.StateID.Menu) ||
+                        (_stateMachine.CurrentStateID == (int)ScaleStateMachineBase.StateID.Finished))
                     {
                         _view.ClearMessageText();
                         _view.Message = Globalization.Resources.Strings.ScaleClientResources.ClosingScaleConnectionMessage;
-                        _stateMachine.Send((int)ScaleStateMachineBase.StateID.StopScale);
+                        _stateMachine.Send((int)ScaleStateMachineBase.EventID.StopScale);
                     }
                     else
                     {
@@ -347,9 +347,9 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
                 }
             }
 
-            if (e.StateID == (int)ScaleStateMachineBase.StateID.TurnOffScale)
+            if (e.StateID == (int)ScaleStateMachineBase.StateID.DumbScaleMode)
             {
-                // Reaching TurnOffScale is where a normal End Job finishes. The connection is
+                // Reaching DumbScaleMode is where a normal End Job finishes. The connection is
                 // closed before the state machine and controller are disposed, and this runs even
                 // when the transition reported an error.
                 _logHelper.WriteLog("closing window");
@@ -406,13 +406,13 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
                 saveMixResult = _business.SaveMixResults(mixresults);
                 switch (saveMixResult)
                 {
-                    case SaveMixResult.Failure:
+                    case SaveMixResult.Failed:
                         _logHelper.WriteLog("Error occured while saving the mix results");
                         break;
-                    case SaveMixResult.Success:
+                    case SaveMixResult.Successful:
                         _logHelper.WriteLog("Mix saved");
                         break;
-                    case SaveMixResult.RecordAlreadyExists:
+                    case SaveMixResult.Duplicate:
                         _logHelper.WriteLog("Mix already saved");
                         break;
                 }
@@ -420,12 +420,12 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
             catch (Exception ex)
             {
                 _logHelper.LogException(ex, "Error occured while saving the mix results");
-                saveMixResult = SaveMixResult.Failure;
+                saveMixResult = SaveMixResult.Failed;
             }
-            // Only Failure is kept locally. RecordAlreadyExists counts as posted, and an exception
-            // from the business layer is turned into Failure so the result is still written to
+            // Only Failed is kept locally. Duplicate counts as posted, and an exception
+            // from the business layer is turned into Failed so the result is still written to
             // XML.
-            if (saveMixResult == SaveMixResult.Failure)
+            if (saveMixResult == SaveMixResult.Failed)
             {
                 CreateMixResultsXML(mixresults);
             }
@@ -816,14 +816,14 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
 
                             saveMixResult = _business.SaveMixResults(unpostedMixResults);
 
-                            // Success and RecordAlreadyExists both lead to the file being deleted
+                            // Successful and Duplicate both lead to the file being deleted
                             // below. Any read, deserialize or save failure leads to the failure
                             // branch.
-                            if (saveMixResult == SaveMixResult.Success)
+                            if (saveMixResult == SaveMixResult.Successful)
                             {
                                 _logHelper.WriteLog("Mix Results saved. File Name:" + file);
                             }
-                            else if (saveMixResult == SaveMixResult.RecordAlreadyExists)
+                            else if (saveMixResult == SaveMixResult.Duplicate)
                             {
                                 _logHelper.WriteLog("Mix Results already saved. File Name:" + file);
                             }
@@ -831,7 +831,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
                     }
                     catch (Exception ex)
                     {
-                        saveMixResult = SaveMixResult.Failure;
+                        saveMixResult = SaveMixResult.Failed;
                         _logHelper.LogException(ex);
                     }
 
@@ -841,7 +841,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
                         // InvalidMixResults whether or not the upload succeeded. If the move
                         // throws, for example because a file with that name is already there, the
                         // file stays and is retried on the next start.
-                        if (saveMixResult == SaveMixResult.Failure)
+                        if (saveMixResult == SaveMixResult.Failed)
                         {
                             if (_business.UploadInvalidMixResultsFile(_view.MixAccountId, unpostedMixResultsFolderPath, Path.GetFileName(file)))
                             {
@@ -929,9 +929,9 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
         public void CheckWithStateMachineForClose()
         {
             // Closing is allowed only before a state machine exists or after it reaches
-            // TurnOffScale. Otherwise the user must go through EndJob.
+            // DumbScaleMode. Otherwise the user must go through EndJob.
             bool isStateMachineInstanceNull = _stateMachine == null;
-            bool isScaleTurnedOff = !isStateMachineInstanceNull && _stateMachine.CurrentStateID == Convert.ToInt32(ScaleStateMachineBase.StateID.TurnOffScale);
+            bool isScaleTurnedOff = !isStateMachineInstanceNull && _stateMachine.CurrentStateID == Convert.ToInt32(ScaleStateMachineBase.StateID.DumbScaleMode);
             if (isStateMachineInstanceNull || isScaleTurnedOff)
             {
                 _view.CanCloseFromStateMachine(true);
