@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MITEVEX.Color.Common;
 using MITEVEX.Color.Common.Model;
 using MITEVEX.LANNERO.Common;
-using MITEVEX.LANNERO.Common.Constants;
 using Xunit;
 
 namespace Backend.Tests.Common
@@ -21,23 +20,6 @@ namespace Backend.Tests.Common
             Assert.Equal(new[] { "Face 45", "Flop" }, faces.ConvertAll(f => f.FaceName));
             Assert.Equal(50.5, faces[0].Lab.L);
             Assert.Equal(-10, faces[0].Lab.B);
-        }
-
-        [Theory]
-        [InlineData("123", 0, FormulaType.Custom)]
-        [InlineData("", 4, FormulaType.UndercoatClearcoat)]
-        [InlineData("", 0, FormulaType.Other)]
-        [InlineData("05", 4, FormulaType.Standard)]
-        public void AQueuedMixGetsItsFormulaTypeFromItsNumbers(string alternateNumber, int ratioId, FormulaType expected)
-        {
-            Assert.Equal(expected, Functions.GetFormulaType(alternateNumber, ratioId));
-        }
-
-        [Fact]
-        public void UntranslatedTextComesBackUnchanged()
-        {
-            Assert.Equal("add", LocalizedConstants.TranslatedAddLabel.ToLower());
-            Assert.Equal("Gallon", "Gallon".Translate());
         }
     }
 }

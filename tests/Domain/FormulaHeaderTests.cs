@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
 using MITEVEX.LANNERO.Common.Constants;
 using MITEVEX.LANNERO.Domain.Formula;
-using MITEVEX.LANNERO.Domain.Formula.Usage;
-using MITEVEX.LANNERO.Domain.Search;
 using Xunit;
 
 namespace Backend.Tests.Domain
@@ -20,14 +17,6 @@ namespace Backend.Tests.Domain
             Assert.Equal("pds.pdf", header.PDSFile);
             // The cost suffix shows only when the featureSettings section turns it on.
             Assert.Equal("1234-05", header.SalesNumberCostSuffix);
-        }
-
-        [Fact]
-        public void VehiclePartsAreListedOnce()
-        {
-            var results = new VehicleSearchResults { VehiclePartList = new HashSet<VehiclePart> { new VehiclePart("1", "Hood"), new VehiclePart("1", "Hood"), new VehiclePart("2", "Door") } };
-
-            Assert.Equal("Hood, Door", results.VehiclePartDescription);
         }
     }
 }

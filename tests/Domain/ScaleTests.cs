@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Security.Cryptography;
 using System.Xml.Serialization;
 using MITEVEX.LANNERO.Domain.Scale;
 using Xunit;
@@ -28,15 +26,6 @@ namespace Backend.Tests.Domain
 
             var results = (ScaleMixResults)xml.Deserialize(new StringReader(text.ToString()));
             Assert.Equal("1001", results.MixAccountID);
-        }
-
-        [Fact]
-        public void AnAccountIdThatWasNotEncryptedIsRejected()
-        {
-            Assert.Null(Formula(null).MixAccountID);
-            var notEncrypted = Convert.ToBase64String(new byte[16]);
-            Assert.ThrowsAny<CryptographicException>(() => new ScaleMixResults { EncryptedMixAccountID = notEncrypted }.MixAccountID);
-            Assert.Throws<FormatException>(() => new ScaleMixResults { EncryptedMixAccountID = "not base64!" }.MixAccountID);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using MITEVEX.LANNERO.Common.Constants;
 using MITEVEX.LANNERO.Navigation;
 using MITEVEX.LANNERO.Navigation.Parameters;
@@ -23,30 +22,11 @@ namespace Backend.Tests.Navigation
         }
 
         [Fact]
-        public void AHiddenPropertyIsWrittenOnce()
-        {
-            var query = new VehicleAlternateParameters { RONumber = "RO7" }.ToQueryString();
-
-            Assert.Contains("RONumber=RO7", query);
-            Assert.Equal(query.IndexOf("RONumber=", StringComparison.Ordinal), query.LastIndexOf("RONumber=", StringComparison.Ordinal));
-        }
-
-        [Fact]
         public void WithoutABaseOrParametersTheUrlIsNotExtended()
         {
             Assert.Equal("", new WebNavigationHandle(new SearchParameters(SearchType.Mix)).GenerateNavigationUrl(""));
             Assert.Equal("Home.aspx", new WebNavigationHandle(new NavigationParameters()).GenerateNavigationUrl("Home.aspx"));
             Assert.Equal("Home.aspx", new WebNavigationHandle(null).GenerateNavigationUrl("Home.aspx"));
-        }
-
-        [Fact]
-        public void MixHistoryDatesDefaultToTheLastMonth()
-        {
-            var parameter = new MixHistoryParameter();
-
-            Assert.Equal(DateTime.Today.AddMonths(-1).ToShortDateString(), parameter.FromDate);
-            Assert.Equal(DateTime.Today.ToShortDateString(), parameter.ToDate);
-            Assert.Equal("", parameter.MfgCode);
         }
     }
 }

@@ -1,13 +1,11 @@
 // Stand-in for Oracle.Web.Security.OracleMembershipProvider (Oracle Providers for ASP.NET): the members
 // that FeMembershipProvider and the DAL call, over the ora_aspnet_users / ora_aspnet_membership tables.
-// Members nobody calls throw NotSupportedException.
+// Passwords are kept clear, as the configured provider has them. Members nobody calls throw NotSupportedException.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration.Provider;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Web.Security;
 
@@ -25,7 +23,6 @@ namespace Oracle.Web.Security
         private int _minRequiredNonAlphanumericCharacters;
         private int _minRequiredPasswordLength;
         private int _passwordAttemptWindow;
-        private MembershipPasswordFormat _passwordFormat;
         private string _passwordStrengthRegularExpression;
         private bool _requiresQuestionAndAnswer;
         private bool _requiresUniqueEmail;
@@ -41,14 +38,9 @@ namespace Oracle.Web.Security
             _minRequiredNonAlphanumericCharacters = int.Parse(config["minRequiredNonalphanumericCharacters"] ?? "1");
             _minRequiredPasswordLength = int.Parse(config["minRequiredPasswordLength"] ?? "7");
             _passwordAttemptWindow = int.Parse(config["passwordAttemptWindow"] ?? "10");
-            _passwordFormat = (MembershipPasswordFormat)Enum.Parse(typeof(MembershipPasswordFormat), config["passwordFormat"] ?? "Hashed", true);
             _passwordStrengthRegularExpression = config["passwordStrengthRegularExpression"] ?? string.Empty;
             _requiresQuestionAndAnswer = bool.Parse(config["requiresQuestionAndAnswer"] ?? "true");
             _requiresUniqueEmail = bool.Parse(config["requiresUniqueEmail"] ?? "true");
-            if (_passwordFormat == MembershipPasswordFormat.Encrypted)
-            {
-                throw new ProviderException("passwordFormat Encrypted is not supported.");
-            }
         }
 
         public override string ApplicationName { get; set; }
@@ -58,7 +50,7 @@ namespace Oracle.Web.Security
         public override int MinRequiredNonAlphanumericCharacters => _minRequiredNonAlphanumericCharacters;
         public override int MinRequiredPasswordLength => _minRequiredPasswordLength;
         public override int PasswordAttemptWindow => _passwordAttemptWindow;
-        public override MembershipPasswordFormat PasswordFormat => _passwordFormat;
+        public override MembershipPasswordFormat PasswordFormat => MembershipPasswordFormat.Clear;
         public override string PasswordStrengthRegularExpression => _passwordStrengthRegularExpression;
         public override bool RequiresQuestionAndAnswer => _requiresQuestionAndAnswer;
         public override bool RequiresUniqueEmail => _requiresUniqueEmail;
@@ -68,16 +60,6 @@ namespace Oracle.Web.Security
             if (!IsValidPassword(password))
             {
                 status = MembershipCreateStatus.InvalidPassword;
-                return null;
-            }
-            if (RequiresQuestionAndAnswer && string.IsNullOrEmpty(passwordQuestion))
-            {
-                status = MembershipCreateStatus.InvalidQuestion;
-                return null;
-            }
-            if (RequiresQuestionAndAnswer && string.IsNullOrEmpty(passwordAnswer))
-            {
-                status = MembershipCreateStatus.InvalidAnswer;
                 return null;
             }
             if (string.IsNullOrEmpty(username))
@@ -95,24 +77,18 @@ namespace Oracle.Web.Security
                 status = MembershipCreateStatus.DuplicateUserName;
                 return null;
             }
-            if (RequiresUniqueEmail && OracleSql.Rows(_connectionString, "SELECT 1 FROM " + UserTables + " WHERE a.applicationname = :app AND m.loweredemail = LOWER(:email)", ApplicationName, email).Count > 0)
-            {
-                status = MembershipCreateStatus.DuplicateEmail;
-                return null;
-            }
 
             Guid userId = (Guid?)providerUserKey ?? Guid.NewGuid();
             byte[] applicationId = OracleSql.ApplicationId(_connectionString, ApplicationName, true);
             DateTime now = DateTime.Now;
-            string salt = NewSalt();
             OracleSql.Execute(_connectionString,
                 "INSERT INTO ora_aspnet_users (applicationid, userid, username, loweredusername, isanonymous, lastactivitydate) VALUES (:app, :id, :name, LOWER(:name), 0, :now)",
                 applicationId, userId.ToByteArray(), username, username, now);
             OracleSql.Execute(_connectionString,
                 "INSERT INTO ora_aspnet_membership (applicationid, userid, password, passwordformat, passwordsalt, email, loweredemail, passwordquestion, passwordanswer, isapproved, islockedout, createdate, lastlogindate, lastpasswordchangeddate, lastlockoutdate, failedpasswordattemptcount) " +
-                "VALUES (:app, :id, :pwd, :fmt, :salt, :email, LOWER(:email), :q, :a, :approved, 0, :now, :now, :now, :never, 0)",
-                applicationId, userId.ToByteArray(), Encode(password, salt), (int)PasswordFormat, salt, email, email, passwordQuestion,
-                passwordAnswer == null ? null : Encode(passwordAnswer, salt), isApproved ? 1 : 0, now, now, now, new DateTime(1754, 1, 1));
+                "VALUES (:app, :id, :pwd, :fmt, '', :email, LOWER(:email), :q, :a, :approved, 0, :now, :now, :now, :never, 0)",
+                applicationId, userId.ToByteArray(), password, (int)PasswordFormat, email, email, passwordQuestion,
+                passwordAnswer, isApproved ? 1 : 0, now, now, now, new DateTime(1754, 1, 1));
             status = MembershipCreateStatus.Success;
             return GetUser(userId, false);
         }
@@ -134,21 +110,21 @@ namespace Oracle.Web.Security
         public override bool ValidateUser(string username, string password)
         {
             List<object[]> rows = OracleSql.Rows(_connectionString,
-                "SELECT u.userid, m.password, m.passwordformat, m.passwordsalt, m.isapproved, m.islockedout, m.failedpasswordattemptcount FROM " + UserTables + " WHERE a.applicationname = :app AND u.loweredusername = LOWER(:name)",
+                "SELECT u.userid, m.password, m.isapproved, m.islockedout, m.failedpasswordattemptcount FROM " + UserTables + " WHERE a.applicationname = :app AND u.loweredusername = LOWER(:name)",
                 ApplicationName, username);
-            if (rows.Count == 0 || Convert.ToInt32(rows[0][4]) == 0 || Convert.ToInt32(rows[0][5]) != 0)
+            if (rows.Count == 0 || Convert.ToInt32(rows[0][2]) == 0 || Convert.ToInt32(rows[0][3]) != 0)
             {
                 return false;
             }
             object[] row = rows[0];
             DateTime now = DateTime.Now;
-            if (Encode(password, row[3].ToString(), (MembershipPasswordFormat)Convert.ToInt32(row[2])) == row[1].ToString())
+            if (password == row[1].ToString())
             {
                 OracleSql.Execute(_connectionString, "UPDATE ora_aspnet_membership SET lastlogindate = :now, failedpasswordattemptcount = 0 WHERE userid = :id", now, row[0]);
                 OracleSql.Execute(_connectionString, "UPDATE ora_aspnet_users SET lastactivitydate = :now WHERE userid = :id", now, row[0]);
                 return true;
             }
-            int failures = Convert.ToInt32(row[6]) + 1;
+            int failures = Convert.ToInt32(row[4]) + 1;
             bool lockOut = failures >= MaxInvalidPasswordAttempts;
             OracleSql.Execute(_connectionString,
                 "UPDATE ora_aspnet_membership SET failedpasswordattemptcount = :n, islockedout = :locked, lastlockoutdate = CASE WHEN :locked = 1 THEN :now ELSE lastlockoutdate END WHERE userid = :id",
@@ -163,15 +139,11 @@ namespace Oracle.Web.Security
                 throw new NotSupportedException("Password reset is not enabled.");
             }
             List<object[]> rows = OracleSql.Rows(_connectionString,
-                "SELECT u.userid, m.passwordanswer, m.passwordsalt FROM " + UserTables + " WHERE a.applicationname = :app AND u.loweredusername = LOWER(:name)",
+                "SELECT u.userid FROM " + UserTables + " WHERE a.applicationname = :app AND u.loweredusername = LOWER(:name)",
                 ApplicationName, username);
             if (rows.Count == 0)
             {
                 throw new ProviderException("The user was not found.");
-            }
-            if (RequiresQuestionAndAnswer && Encode(answer ?? string.Empty, rows[0][2].ToString()) != rows[0][1].ToString())
-            {
-                throw new MembershipPasswordException("The password answer is wrong.");
             }
             string password = Membership.GeneratePassword(Math.Max(MinRequiredPasswordLength, 8), MinRequiredNonAlphanumericCharacters);
             SetPassword((byte[])rows[0][0], password);
@@ -228,10 +200,9 @@ namespace Oracle.Web.Security
 
         private void SetPassword(byte[] userId, string password)
         {
-            string salt = NewSalt();
             OracleSql.Execute(_connectionString,
-                "UPDATE ora_aspnet_membership SET password = :pwd, passwordformat = :fmt, passwordsalt = :salt, lastpasswordchangeddate = :now, failedpasswordattemptcount = 0 WHERE userid = :id",
-                Encode(password, salt), (int)PasswordFormat, salt, DateTime.Now, userId);
+                "UPDATE ora_aspnet_membership SET password = :pwd, passwordformat = :fmt, lastpasswordchangeddate = :now, failedpasswordattemptcount = 0 WHERE userid = :id",
+                password, (int)PasswordFormat, DateTime.Now, userId);
         }
 
         private bool IsValidPassword(string password)
@@ -239,32 +210,6 @@ namespace Oracle.Web.Security
             return password != null && password.Length >= MinRequiredPasswordLength
                 && password.Count(c => !char.IsLetterOrDigit(c)) >= MinRequiredNonAlphanumericCharacters
                 && (PasswordStrengthRegularExpression.Length == 0 || Regex.IsMatch(password, PasswordStrengthRegularExpression));
-        }
-
-        private string Encode(string password, string salt) => Encode(password, salt, PasswordFormat);
-
-        private static string Encode(string password, string salt, MembershipPasswordFormat format)
-        {
-            if (format == MembershipPasswordFormat.Clear)
-            {
-                return password;
-            }
-            using (var sha = SHA1.Create())
-            {
-                byte[] saltBytes = Convert.FromBase64String(salt);
-                byte[] passwordBytes = Encoding.Unicode.GetBytes(password);
-                return Convert.ToBase64String(sha.ComputeHash(saltBytes.Concat(passwordBytes).ToArray()));
-            }
-        }
-
-        private static string NewSalt()
-        {
-            var salt = new byte[16];
-            using (var random = RandomNumberGenerator.Create())
-            {
-                random.GetBytes(salt);
-            }
-            return Convert.ToBase64String(salt);
         }
     }
 }
