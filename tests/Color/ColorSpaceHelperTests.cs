@@ -54,6 +54,19 @@ namespace Backend.Tests.Color
         }
 
         [Fact]
+        public void SmoothSpectrumMatchesItsLabByOneNanometreIntegration()
+        {
+            // A smooth blue, 3 + 70 exp(-((wl - 450) / 40)^2) %; its Lab by summing CIE D65 and the CIE 1964
+            // observer at 1 nm over 360..780 nm is 36.66/33.47/-76.16.
+            var samples = Enumerable.Range(0, 31).Select(i => 400 + 10 * i)
+                .Select(wl => new SpectrumSample(wl, 3 + 70 * Math.Exp(-Math.Pow((wl - 450) / 40.0, 2))));
+
+            CIELab lab = new ColorSpaceHelper().SpectrumToLab(new Spectrum(new SpectralAngle(45), samples));
+
+            Assert.InRange(ColorSpaceHelper.DeltaE(new DeltaECalculationCIE2000(), new CIELab(36.66, 33.47, -76.16), lab), 0, 0.1);
+        }
+
+        [Fact]
         public void D65WhiteConvertsToPureWhiteRgb()
         {
             var rgb = ColorSpaceHelper.XYZtoRGB(0.95047, 1.0, 1.08883);
