@@ -24,8 +24,8 @@ namespace System.Web.UI.DataVisualization.Charting
 
     public class Axis
     {
-        public double Minimum { get; set; } = double.NaN;
-        public double Maximum { get; set; } = double.NaN;
+        public double Minimum { get; set; }
+        public double Maximum { get; set; }
         public bool IsStartedFromZero { get; set; }
         public Color LineColor { get; set; }
         public AxisEnabled Enabled { get; set; }

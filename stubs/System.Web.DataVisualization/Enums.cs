@@ -11,7 +11,6 @@ namespace System.Web.UI.DataVisualization.Charting
     [Flags]
     public enum LabelAlignmentStyles
     {
-        Top = 1,
         Bottom = 2,
         Right = 4,
         Left = 8,
@@ -23,7 +22,7 @@ namespace System.Web.UI.DataVisualization.Charting
 
     public enum AreaAlignmentOrientations { Horizontal }
 
-    public enum GradientStyle { None, LeftRight, TopBottom }
+    public enum GradientStyle { LeftRight, TopBottom }
 
     public enum AxisEnabled { False }
 
@@ -31,7 +30,7 @@ namespace System.Web.UI.DataVisualization.Charting
 
     public enum ChartDashStyle { Solid }
 
-    public enum MarkerStyle { None, Cross }
+    public enum MarkerStyle { Cross }
 
     public enum ChartImageFormat { Png }
 }

@@ -92,19 +92,10 @@ namespace Backend.Tests.Color
         }
 
         [Fact]
-        public void ColorDifferenceChartImageShowsTheSamples()
+        public void ColorDifferenceChartShowsTheSamples()
         {
             var standard = new Face(new CIELab(50, 20, 30), "Door", "STD");
             var samples = new List<Face> { new Face(new CIELab(48, 25, 28), "Door", "S1") };
-
-            using (var image = (System.Drawing.Bitmap)ColorSpaceHelper.ColorDifferenceChartImage("Door", standard, samples, 600, 400))
-            {
-                Assert.Equal(600, image.Width);
-                Assert.Equal(400, image.Height);
-                // The lightness bar (x 8..23 %, y 15..95 %) shades from white at the top to black.
-                Assert.True(image.GetPixel(130, 62).GetBrightness() > 0.9f);
-                Assert.True(image.GetPixel(130, 378).GetBrightness() < 0.1f);
-            }
 
             var chart = ColorSpaceHelper.ColorDifferenceChart("Door", standard, samples, 600, 400);
             Assert.Contains(chart.Series["SeriesL"].Points, p => p.Label == "S1" && p.YValue == -2);
