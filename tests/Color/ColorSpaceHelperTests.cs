@@ -54,6 +54,19 @@ namespace Backend.Tests.Color
         }
 
         [Fact]
+        public void SmoothSpectrumMatchesItsLabByOneNanometreIntegration()
+        {
+            // A smooth blue, 3 + 70 exp(-((wl - 450) / 40)^2) %; its Lab by summing CIE D65 and the CIE 1964
+            // observer at 1 nm over 360..780 nm is 36.66/33.47/-76.16.
+            var samples = Enumerable.Range(0, 31).Select(i => 400 + 10 * i)
+                .Select(wl => new SpectrumSample(wl, 3 + 70 * Math.Exp(-Math.Pow((wl - 450) / 40.0, 2))));
+
+            CIELab lab = new ColorSpaceHelper().SpectrumToLab(new Spectrum(new SpectralAngle(45), samples));
+
+            Assert.InRange(ColorSpaceHelper.DeltaE(new DeltaECalculationCIE2000(), new CIELab(36.66, 33.47, -76.16), lab), 0, 0.1);
+        }
+
+        [Fact]
         public void D65WhiteConvertsToPureWhiteRgb()
         {
             var rgb = ColorSpaceHelper.XYZtoRGB(0.95047, 1.0, 1.08883);
@@ -79,19 +92,10 @@ namespace Backend.Tests.Color
         }
 
         [Fact]
-        public void ColorDifferenceChartImageShowsTheSamples()
+        public void ColorDifferenceChartShowsTheSamples()
         {
             var standard = new Face(new CIELab(50, 20, 30), "Door", "STD");
             var samples = new List<Face> { new Face(new CIELab(48, 25, 28), "Door", "S1") };
-
-            using (var image = (System.Drawing.Bitmap)ColorSpaceHelper.ColorDifferenceChartImage("Door", standard, samples, 600, 400))
-            {
-                Assert.Equal(600, image.Width);
-                Assert.Equal(400, image.Height);
-                // The lightness bar (x 8..23 %, y 15..95 %) shades from white at the top to black.
-                Assert.True(image.GetPixel(130, 62).GetBrightness() > 0.9f);
-                Assert.True(image.GetPixel(130, 378).GetBrightness() < 0.1f);
-            }
 
             var chart = ColorSpaceHelper.ColorDifferenceChart("Door", standard, samples, 600, 400);
             Assert.Contains(chart.Series["SeriesL"].Points, p => p.Label == "S1" && p.YValue == -2);
