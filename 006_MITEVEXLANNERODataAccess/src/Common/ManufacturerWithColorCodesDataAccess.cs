@@ -58,8 +58,6 @@ namespace MITEVEX.LANNERO.DataAccess.Common
                         currentCode = reader["div_cd"].ToString();
                         currentManufacturerName = reader["div_cd_combo"].ToString();
                         currentColorCode=reader["vin_code"].ToString();
-                        // The colour code and usage type are read only from the first row; later
-                        // groups reuse them.
                         usagetype=reader["usage_type"].ToString();
                     }
 
@@ -72,6 +70,8 @@ namespace MITEVEX.LANNERO.DataAccess.Common
                         listOfManufacturer.Add(new ManufacturerWithColorCodes(currentCode, currentManufacturerName, modelList, currentColorCode, formulaType));
                         currentCode = reader["div_cd"].ToString();
                         currentManufacturerName = reader["div_cd_combo"].ToString();
+                        currentColorCode = reader["vin_code"].ToString();
+                        usagetype = reader["usage_type"].ToString();
                         modelList = new List<Model>();
                         AddModel(modelList, reader["mdl_cd"].ToString(), reader["mdl_dsc"].ToString());
                     }

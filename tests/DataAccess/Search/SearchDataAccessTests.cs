@@ -121,6 +121,13 @@ namespace Backend.Tests.DataAccess.Search
         }
 
         [Fact]
+        public void EachMakeOfAFormulaKeepsItsOwnColorCode()
+        {
+            var usage = ((IManufacturerWithColorCodesDataAccess)new ManufacturerWithColorCodesDataAccess()).GetManufacturers("RX8005", 1, "8");
+            Assert.Equal("Make 8A:WB8 Make 8B:YB8", string.Join(" ", usage.Select(u => u.Name + ":" + u.VinCode)));
+        }
+
+        [Fact]
         public void FormulaDetailsTellAccentsAndRatios()
         {
             IFormulaDetailsDataAccess details = new FormulaDetailsDataAccess();
