@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MITEVEX.LANNERO.DataAccess;
+using MITEVEX.LANNERO.DataAccess.Common;
 using MITEVEX.LANNERO.Domain.Formula;
 using MITEVEX.LANNERO.Domain.Formula.Recipe;
 using Xunit;
@@ -154,6 +155,18 @@ namespace Backend.Tests.DataAccess.CustomFormula
 
             usages.DeleteCustomUsage(ids[0]);
             Assert.Equal("own Van C:VC1:2024 own Kit Car C:KC4:2025", Usages());
+        }
+
+        [Fact]
+        public void UsageOfACustomFormulaListsItsOwnVehicles()
+        {
+            Guid user = Guid.NewGuid();
+            int id = Clone(user);
+            ICustomFormulaUsageDataAccess usages = new CustomFormulaUsageDataAccess();
+            usages.AddCustomUsage(id, "Kit Car C", "KC1", "Kit Blue", "2019", "2021", "V1", user);
+            usages.AddCustomUsage(id, usages.GetManufacturerList(user).Single(m => m.ID == "6601"), "WC1", "Blue", "2015", "2018", "V3");
+            var makes = ((IManufacturerWithColorCodesDataAccess)new ManufacturerWithColorCodesDataAccess()).GetManufacturers("RC6601", id, App.ToString());
+            Assert.Equal("Kit Car C:V1:Custom Make C:V3:Custom", Join(makes, m => m.Name + ":" + m.VinCode + ":" + m.FormulaType));
         }
     }
 }
