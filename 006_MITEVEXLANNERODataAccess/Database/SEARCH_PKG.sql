@@ -20,9 +20,13 @@ CREATE OR REPLACE PROCEDURE GETQUALITYSEARCHRESULTS(p_brandid VARCHAR(20), p_qua
 BEGIN
   -- Vehicle searches need a usage of the division (and model, colour, accent, part when given);
   -- fleet searches a supplier colour of the fleet; competitor searches one of the supplier.
-  -- hasCustom stays 0: no table of custom formulas exists yet to look in.
+  -- hasCustom: a custom formula, not deleted, was made from it by the user (with p_is_emp, by any
+  -- user of the user's main account).
   SELECT MIN(u.beg_year) vehicle_begin_year_used, MAX(u.end_year) vehicle_end_year_used, f.formula_number, f.gnc_nm,
-    f.ql_cd, f.sls_no, f.dsc, f.brd_id, f.app_cd, a.app_desc, 0 hasCustom, q.formula_prefix
+    f.ql_cd, f.sls_no, f.dsc, f.brd_id, f.app_cd, a.app_desc, EXISTS (SELECT 1 FROM LANNERO.custom_master c
+      WHERE c.orig_ufn = f.unique_formula_number AND c.app_id = p_appId AND c.deleted_ind = 0 AND (c.user_id = p_userId
+        OR p_is_emp AND c.user_id IN (SELECT o.userid FROM LANNERO.lannero_users o JOIN LANNERO.lannero_users me
+          ON me.parent_userid = o.parent_userid WHERE me.userid = p_userId))) hasCustom, q.formula_prefix
   FROM LANNERO.formula f LEFT JOIN LANNERO.quality q ON q.ql_cd = f.ql_cd
     LEFT JOIN LANNERO.application_layer a ON a.app_cd = f.app_cd
     LEFT JOIN LANNERO.formula_usage u ON u.unique_formula_number = f.unique_formula_number

@@ -29,11 +29,11 @@ REPLACE INTO manufacturer VALUES (6601, 'Make C');
 REPLACE INTO model (mfg_id, model_id, model_name) VALUES (6601, 1, 'Model C');");
         }
 
-        // A new custom formula of the user, cloned from standard formula 6601.
-        public static int Clone(Guid user, string ufn = "6601") =>
+        // A new custom formula of the user, cloned from standard formula 6601 (or ufn of application app).
+        public static int Clone(Guid user, string ufn = "6601", int app = App) =>
             ((ICustomFormulaHeaderDataAccess)new CustomFormulaHeaderDataAccess("en-US")).CloneStandardFormula(
                 new FormulaHeader("BRC", "QC1", "RC", "6601", null, "Darker", "LC1", null, "B", null) { Ufn = ufn, AlternateNumber = "01", SalesNumber = "RC -6601" },
-                "GAL", user, user, App);
+                "GAL", user, user, app);
     }
 
     [CollectionDefinition("CustomFormula")]

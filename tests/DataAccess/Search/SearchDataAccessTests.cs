@@ -128,6 +128,23 @@ namespace Backend.Tests.DataAccess.Search
         }
 
         [Fact]
+        public void QualitySearchTellsCustomFormulasOfTheUserOrItsAccount()
+        {
+            Guid main = Guid.NewGuid(), employee = Guid.NewGuid();
+            Db.Scalar("INSERT INTO lannero_users (userid, parent_userid) VALUES (@p0, @p0), (@p1, @p0)", main, employee);
+            int custom = CustomFormula.CustomCatalogue.Clone(main, "8001", App);
+            IQualitySearchDataAccess search = new QualitySearchDataAccess("xx-8");
+            var vehicle = new VehicleQualitySearchParameters(SearchType.VehicleQualitySearch, "801", "1", "WA8", null, null, null, false);
+            string HasCustom(Guid user, bool all) => string.Join(" ", search.GetQualitySearchResults(vehicle, user, App, all).Select(r => r.FormulaNumber + ":" + r.HasCustom));
+
+            Assert.Equal("RX8001:True RX8002:False", HasCustom(main, false));
+            Assert.Equal("RX8001:False RX8002:False", HasCustom(employee, false));
+            Assert.Equal("RX8001:True RX8002:False", HasCustom(employee, true));
+            ((ICustomFormulaSearchDataAccess)new CustomFormulaSearchDataAccess()).DeleteCustomFormula(custom, "Gone", main);
+            Assert.Equal("RX8001:False RX8002:False", HasCustom(main, false));
+        }
+
+        [Fact]
         public void FormulaDetailsTellAccentsAndRatios()
         {
             IFormulaDetailsDataAccess details = new FormulaDetailsDataAccess();
