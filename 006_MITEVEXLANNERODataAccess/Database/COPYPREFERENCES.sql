@@ -13,7 +13,7 @@ BEGIN
   OPEN v_tables;
   copy_tables: LOOP
     FETCH v_tables INTO v_table;
-    IF v_done THEN LEAVE copy_tables; END IF;
+    IF v_done OR p_from = p_to THEN LEAVE copy_tables; END IF;
     SELECT GROUP_CONCAT(column_name ORDER BY ordinal_position),
            GROUP_CONCAT(IF(column_name = 'user_id', '?', column_name) ORDER BY ordinal_position),
            MAX(column_name = 'application_id' AND p_application_id IS NOT NULL)

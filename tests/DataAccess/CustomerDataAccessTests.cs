@@ -67,5 +67,17 @@ namespace Backend.Tests.DataAccess
             Assert.Equal("", error);
             Assert.Equal(2L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM pref_general g JOIN lannero_users u ON u.userid = g.user_id WHERE u.parent_userid = @p0 AND g.ifex = 1 AND g.default_unit = 'OUNCE'", to.UserId)));
         }
+
+        [Fact]
+        public void PreferencesCopiedOntoTheirSourceStay()
+        {
+            Guid main = Guid.NewGuid(), employee = Guid.NewGuid();
+            Db.Scalar("INSERT INTO lannero_users (userid, parent_userid) VALUES (@p0, @p0), (@p1, @p0)", main, employee);
+            Db.Scalar("INSERT INTO pref_general (user_id, application_id, default_unit, ifex) VALUES (@p0, 1, 'OUNCE', 1)", employee);
+
+            Assert.Equal(1, ((ICopyFexPreferencesDataAccess)new CopyFexPreferencesDataAccess()).CopyPreferences(employee, main, 1, true, false, false, false, false, false, "Y", out var error));
+
+            Assert.Equal(2L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM pref_general g JOIN lannero_users u ON u.userid = g.user_id WHERE u.parent_userid = @p0 AND g.default_unit = 'OUNCE'", main)));
+        }
     }
 }
