@@ -8,9 +8,11 @@ using System.ServiceModel;
 using System.Threading;
 using Backend.Tests.DataAccess;
 using Backend.Tests.DataAccess.Scale;
+using MITEVEX.LANNERO.Adapter;
 using MITEVEX.LANNERO.Common;
 using MITEVEX.LANNERO.Common.Constants;
 using MITEVEX.LANNERO.DataAccess;
+using MITEVEX.LANNERO.Domain.Scale;
 using MITEVEX.LANNERO.Navigation.Parameters;
 using MITEVEX.LANNERO.ScaleIntegration.ScaleClient;
 using MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager;
@@ -87,10 +89,27 @@ namespace Backend.Tests.ScaleClient
             Assert.True(view.Closed.Wait(30000), "the job did not end");
         }
 
-        private View Start()
+        [Fact]
+        public void LabelMergesPoursOfOneTonerWhileTheResultKeepsThemAsWeighed()
+        {
+            Db.Scalar("UPDATE LANNERO.mix_queue SET print_label = 1 WHERE mix_que_id = @p0", _shop.QueuedIds()[0]);
+            // R2 is overpoured and the mix recalculated, so W1 gets a second pour.
+            File.WriteAllText(Input, Script.Replace("pour 20\nkey 8\n", "pour 40\nkey 8\nwait RECALC\nkey 1\nwait W1\npour 30\nkey 8\n"));
+            // As the client's Main does: the label converts the pours through this map.
+            UnitConversionAdapter.CreateMappingForScale();
+            var printer = new Printer();
+            var view = Start(printer);
+
+            Assert.True(view.Closed.Wait(60000), "the job did not end");
+            Assert.True(SpinWait.SpinUntil(() => _shop.QueuedIds().Length == 0, 30000), "the mix is still queued");
+            Assert.Equal("W1:30.0 W1:30.0 R2:40.0", Db.Scalar("SELECT GROUP_CONCAT(f.ingredient_sales_number, ':', ROUND(f.actual_weight, 1) ORDER BY f.mix_fact_id SEPARATOR ' ') FROM LANNERO.mix_fact f JOIN LANNERO.mix_job j USING (mix_job_id) WHERE j.mix_account_id = @p0", _shop.MixAccountId));
+            Assert.Equal("W1:60.0 R2:40.0", string.Join(" ", printer.Label.IngredientList.Select(i => $"{i.Name}:{i.GramWeight}")));
+        }
+
+        private View Start(Printer printer = null)
         {
             var view = new View { MixAccountId = _shop.MixAccountId };
-            view.Presenter = new Presenter(view, _data);
+            view.Presenter = new Presenter(view, _data, printer);
             view.Presenter.InitializeView();
             return view;
         }
@@ -110,12 +129,49 @@ namespace Backend.Tests.ScaleClient
         {
             private readonly string _data;
 
-            public Presenter(IScaleManagerView view, string data) : base(view, new ScaleManagerBusiness(), new PrintLabelManager())
+            public Presenter(IScaleManagerView view, string data, Printer printer)
+                : base(view, printer == null ? new ScaleManagerBusiness() : new SavingAfterLabel(printer), (IPrintLabelManager)printer ?? new PrintLabelManager())
             {
                 _data = data;
             }
 
             protected override string GetMixResultsFilePath(string name) => Directory.CreateDirectory(Path.Combine(_data, name)).FullName;
+        }
+
+        // The client's label printer, keeping the label it is given.
+        private sealed class Printer : IPrintLabelManager
+        {
+            private readonly PrintLabelManager _manager = new PrintLabelManager();
+            public volatile PrintLabelData Label;
+            public bool NeedCheckForUnitsTooSmall { set => _manager.NeedCheckForUnitsTooSmall = value; }
+            public void SetupStyles() => _manager.SetupStyles();
+            public void SetupDefaultSection() => _manager.SetupDefaultSection();
+            public void SetupReportInfo(string title) => _manager.SetupReportInfo(title);
+            public void PublishReport(string pdfFilePath) => _manager.PublishReport(pdfFilePath);
+            public void PrintReport() => _manager.PrintReport();
+
+            public void PrintLabel(PrintLabelData labelData, bool cumulativeWeights, bool showGramWeights, bool showEnvironmentalInfo)
+            {
+                Label = labelData;
+                _manager.PrintLabel(labelData, cumulativeWeights, showGramWeights, showEnvironmentalInfo);
+            }
+        }
+
+        // Saves a result only once its label is made, so the label is made while the same result is saved.
+        private sealed class SavingAfterLabel : ScaleManagerBusiness, IScaleManagerBusiness
+        {
+            private readonly Printer _printer;
+
+            public SavingAfterLabel(Printer printer)
+            {
+                _printer = printer;
+            }
+
+            SaveMixResult IScaleManagerBusiness.SaveMixResults(ScaleMixResults results)
+            {
+                SpinWait.SpinUntil(() => _printer.Label != null, 30000);
+                return SaveMixResults(results);
+            }
         }
 
         private sealed class View : IScaleManagerView

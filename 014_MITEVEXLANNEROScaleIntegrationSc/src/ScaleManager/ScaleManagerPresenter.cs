@@ -567,7 +567,6 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
             var totalAmount = Adapter.UnitConversionAdapter.UnitAdapter(mixResults.UnitOfMeasurement);
 
             var mixPours = AutoMapper.Mapper.Map<List<ScaleMixPour>, List<UnitConversion.IResizable>>(mixResults.MixPours);
-            // The size is taken from the pours before consolidation changes their weights.
             var sizesLeft = UnitConversion.Conversion.TotalQuantity(mixPours, totalAmount);
 
             PrintLabelData printLabelData = new PrintLabelData();
@@ -625,8 +624,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
         }
 
         /// <summary>
-        /// Pours with the same ingredient sales number are merged, keeping first-seen order. For
-        /// example, A 10 g, B 5 g, A 2.5 g becomes A 12.5 g, B 5 g.
+        /// Pours with the same ingredient sales number are merged into copies, keeping first-seen
+        /// order. For example, A 10 g, B 5 g, A 2.5 g becomes A 12.5 g, B 5 g.
         /// </summary>
         private List<ScaleMixPour> GetConsolidatedScaleMixPourList(List<ScaleMixPour> scaleMixPourList)
         {
@@ -645,12 +644,11 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
                 referenceMixPour = consolidatedScaleMixPourList.Find(FindScaleMixPour);
                 if (null == referenceMixPour)
                 {
-                    consolidatedScaleMixPourList.Add(scaleMixPour);
+                    consolidatedScaleMixPourList.Add(new ScaleMixPour { MixIngredientSalesNumber = scaleMixPour.MixIngredientSalesNumber,
+                        MixIngredientColorName = scaleMixPour.MixIngredientColorName, ActualGramWeight = scaleMixPour.ActualGramWeight });
                 }
                 else
                 {
-                    // The sum is written into the first pour object itself, which is also an
-                    // element of the list passed in.
                     referenceMixPour.ActualGramWeight += scaleMixPour.ActualGramWeight;
                 }
             }
