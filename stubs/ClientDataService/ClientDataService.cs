@@ -2,6 +2,7 @@
 // which is not part of this repository. Its six operations run through the data access layer
 // (ScaleQueueDataAccess, MixOnScaleDataAccess and the SCALE_PKG procedures) against the database;
 // the recipe of a queued mix and the invalid result files use the tables of ClientDataService.sql.
+// The service contract is the scale client's own.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,31 +16,10 @@ using MITEVEX.LANNERO.DataAccess.DataProvider;
 using MITEVEX.LANNERO.Domain.Formula.Mix;
 using MITEVEX.LANNERO.Domain.Preferences;
 using MITEVEX.LANNERO.Domain.Scale;
+using MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleClientDataService;
 
 namespace ClientDataService
 {
-    [ServiceContract(Name = "IScaleManagerDataAccess")]
-    public interface IScaleManagerDataAccess
-    {
-        [OperationContract]
-        List<ScaleFormula> GetMixQueueData(int mixAccountID, int applicationID, string culture);
-
-        [OperationContract]
-        ScaleSettingPreferences GetScalePreferences(int mixAccountID);
-
-        [OperationContract]
-        SaveMixResult SaveMixResults(ScaleMixResults results);
-
-        [OperationContract]
-        int CheckMixAvailability(int mixQueueId);
-
-        [OperationContract]
-        int RemoveMixQueue(int mixQueueId);
-
-        [OperationContract]
-        bool SaveMixResultsFileAsInvalid(int mixAccountId, byte[] file, string fileName);
-    }
-
     public class ClientDataService : IScaleManagerDataAccess
     {
         public const string Path = "/InternetScale/ScaleServices/ClientDataService.svc";
