@@ -1,8 +1,8 @@
 // Stand-in for the scale client's server, ClientDataService.svc (/InternetScale/ScaleServices/),
 // which is not part of this repository. Its six operations run through the data access layer
 // (ScaleQueueDataAccess, MixOnScaleDataAccess and the SCALE_PKG procedures) against the database;
-// the recipe of a queued mix and the invalid result files use the tables of ClientDataService.sql.
-// The service contract is the scale client's own.
+// the recipe of a queued mix, the names of a quality and of a shop and the invalid result files use
+// the procedures of ClientDataService.sql. The service contract is the scale client's own.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -23,7 +23,6 @@ namespace ClientDataService
     public class ClientDataService : IScaleManagerDataAccess
     {
         public const string Path = "/InternetScale/ScaleServices/ClientDataService.svc";
-        private const decimal GramsPerPound = 453.59237m;
         private readonly IScaleQueueDataAccess _queue = new ScaleQueueDataAccess();
 
         /// <summary>
@@ -57,7 +56,7 @@ namespace ClientDataService
                     continue;
                 }
                 var item = mixOnScale.GetMix(mix.MixQueueID, applicationID);
-                var label = new ScaleMixLabel(mix.QualityID, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+                var label = new ScaleMixLabel(GetName("CLIENT_DATA_SERVICE.GET_QUALITY_NAME", "p_ql_cd", DbType.String, mix.QualityID, "p_quality_name"), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                     string.Empty, mix.ProductType, mix.ProductType, item.LabelCopies, mix.FormulaType, _queue.GetScaleUsage(mix.MixQueueID, applicationID));
                 formulas.Add(new ScaleFormula(mixAccountID.ToString(), mix.MixQueueID, mix.MixQueueSequenceID, Guid.NewGuid().ToString(),
                     mix.SalesNumber, mix.AlternateNumber, mix.MixQuantity, mix.UnitOfMeasure, new Container(mix.Container, mix.Container, 1m),
@@ -76,7 +75,9 @@ namespace ClientDataService
 
         public ScaleSettingPreferences GetScalePreferences(int mixAccountID)
         {
-            return _queue.GetScalePreferences(mixAccountID);
+            var preferences = _queue.GetScalePreferences(mixAccountID);
+            preferences.Name = GetName("CLIENT_DATA_SERVICE.GET_SHOP_NAME", "p_mix_account_id", DbType.Int32, mixAccountID, "p_name");
+            return preferences;
         }
 
         /// <summary>
@@ -223,6 +224,19 @@ namespace ClientDataService
             return db.ExecuteNonQuery(command) > 0;
         }
 
+        /// <summary>
+        /// The name a procedure gives for a key, empty when it has none.
+        /// </summary>
+        private static string GetName(string procedure, string keyName, DbType keyType, object key, string name)
+        {
+            var db = DatabaseFactory.CreateDatabase();
+            var command = db.GetStoredProcCommand(procedure);
+            db.AddInParameter(command, keyName, keyType, key);
+            db.AddOutParameter(command, name, DbType.String, 200);
+            db.ExecuteNonQuery(command);
+            return Convert.ToString(db.GetParameterValue(command, name));
+        }
+
         private static List<ScaleIngredient> GetRecipe(Mix mix)
         {
             var db = DatabaseFactory.CreateDatabase();
@@ -234,11 +248,10 @@ namespace ClientDataService
                 while (reader.Read())
                 {
                     var grams = Convert.ToDecimal(reader["target_grams"]);
-                    var gallonGrams = Convert.ToDecimal(reader["gallon_grams"]);
                     var salesNumber = reader["sls_no"].ToString();
-                    // The density is in pounds per gallon, the unit the label's size conversion takes.
-                    recipe.Add(new ScaleIngredient(reader["rex"].ToString(), salesNumber, mix.QualityID, reader["color_name"].ToString(),
-                        gallonGrams, grams, grams, recipe.Count + 1, salesNumber, 0, 0, 0, 0, 0, 0, 0, 0, 0) { Density = gallonGrams / GramsPerPound });
+                    recipe.Add(new ScaleIngredient(reader["rex"].ToString(), salesNumber, mix.QualityID, reader["name"].ToString(),
+                        Convert.ToDecimal(reader["gal_gram_wt"]), grams, grams, recipe.Count + 1, salesNumber, 0, 0, 0, 0, 0, 0, 0, 0, 0)
+                    { Density = Convert.ToDecimal(reader["density"]), UsGallonCost = Convert.ToDecimal(reader["gal_cost"]) });
                 }
             }
             return recipe;
