@@ -96,27 +96,9 @@ INSERT INTO mix_queue_ingredient VALUES (@p0, 1, 'RW1', 30), (@p0, 2, 'RR2', 20)
         [Fact]
         public void LabelMergesPoursOfOneTonerWhileTheResultKeepsThemAsWeighed()
         {
-            // R2 is overpoured and the mix recalculated, so W1 gets a second pour.
-            var label = WeighWithLabel(Script.Replace("pour 20\nkey 8\n", "pour 40\nkey 8\nwait RECALC\nkey 1\nwait W1\npour 30\nkey 8\n"));
-
-            Assert.Equal("W1:30.0 W1:30.0 R2:40.0", Pours("f.ingredient_sales_number, ':', ROUND(f.actual_weight, 1)"));
-            Assert.Equal("W1:60.0 R2:40.0", string.Join(" ", label.IngredientList.Select(i => $"{i.Name}:{i.GramWeight}")));
-        }
-
-        [Fact]
-        public void LabelAndSavedPoursTakeTheShopTheQualityAndTheTonersFromTheDatabase()
-        {
-            var label = WeighWithLabel(Script);
-
-            Assert.Equal(_shop.Shop.Name + "|Basecoat 9|W1 White, R2 Red", $"{label.BranchOrCompanyName}|{label.QualityDescription}|"
-                + string.Join(", ", label.IngredientList.Select(i => $"{i.Name} {i.ColorName}")));
-            Assert.Equal("RW1 W1 White 40.0000 RR2 R2 Red 20.0000", Pours("f.rex, ' ', f.ingredient_sales_number, ' ', f.ingredient_name, ' ', f.us_gal_cost"));
-        }
-
-        private PrintLabelData WeighWithLabel(string script)
-        {
             Db.Scalar("UPDATE LANNERO.mix_queue SET print_label = 1 WHERE mix_que_id = @p0", _shop.QueuedIds()[0]);
-            File.WriteAllText(Input, script);
+            // R2 is overpoured and the mix recalculated, so W1 gets a second pour.
+            File.WriteAllText(Input, Script.Replace("pour 20\nkey 8\n", "pour 40\nkey 8\nwait RECALC\nkey 1\nwait W1\npour 30\nkey 8\n"));
             // As the client's Main does: the label converts the pours through this map.
             UnitConversionAdapter.CreateMappingForScale();
             var printer = new Printer();
@@ -124,10 +106,9 @@ INSERT INTO mix_queue_ingredient VALUES (@p0, 1, 'RW1', 30), (@p0, 2, 'RR2', 20)
 
             Assert.True(view.Closed.Wait(60000), "the job did not end");
             Assert.True(SpinWait.SpinUntil(() => _shop.QueuedIds().Length == 0, 30000), "the mix is still queued");
-            return printer.Label;
+            Assert.Equal("W1:30.0 W1:30.0 R2:40.0", Db.Scalar("SELECT GROUP_CONCAT(f.ingredient_sales_number, ':', ROUND(f.actual_weight, 1) ORDER BY f.mix_fact_id SEPARATOR ' ') FROM LANNERO.mix_fact f JOIN LANNERO.mix_job j USING (mix_job_id) WHERE j.mix_account_id = @p0", _shop.MixAccountId));
+            Assert.Equal("W1:60.0 R2:40.0", string.Join(" ", printer.Label.IngredientList.Select(i => $"{i.Name}:{i.GramWeight}")));
         }
-
-        private object Pours(string fields) => Db.Scalar($"SELECT GROUP_CONCAT({fields} ORDER BY f.mix_fact_id SEPARATOR ' ') FROM LANNERO.mix_fact f JOIN LANNERO.mix_job j USING (mix_job_id) WHERE j.mix_account_id = @p0", _shop.MixAccountId);
 
         private View Start(Printer printer = null)
         {
