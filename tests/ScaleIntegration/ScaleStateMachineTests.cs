@@ -14,6 +14,7 @@ namespace Backend.Tests.ScaleIntegration
 {
     // Drives ScaleStateMachine on a MettlerToledoScaleController talking to the scale simulator;
     // each script is what an operator does at the scale (see stubs/ScaleSimulator).
+    [Collection("ScaleDevice")]
     public class ScaleStateMachineTests
     {
         private const string PlaceContainerAndZero = "wait MENU\nkey 8\nwait PLACE CONT.\npour 150\nkey 8\n";
@@ -101,5 +102,12 @@ namespace Backend.Tests.ScaleIntegration
                     new ScaleIngredient(i.Item1, i.Item1, "Q1", i.Item1, 4000m, i.Item2, i.Item2, n, i.Item1, 0, 0, 0, 0, 0, 0, 0, 0, 0)).ToList()
             };
         }
+    }
+
+    // Detection sends each command on the thread pool and waits a fixed 2 s for the answer; beside the other
+    // test classes the pool is busy and the sends run too late, so the scale tests run with nothing beside them.
+    [CollectionDefinition("ScaleDevice", DisableParallelization = true)]
+    public class ScaleDeviceCollection
+    {
     }
 }
