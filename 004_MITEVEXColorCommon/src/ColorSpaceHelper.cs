@@ -443,8 +443,8 @@ namespace MITEVEX.Color.Common
         }
 
         /// <summary>
-        /// Uses a comma as delimiter, which clashes with cultures that use a comma as the decimal
-        /// separator.
+        /// Uses a comma as delimiter and parses with the invariant culture, so the decimal separator
+        /// is a dot whatever the host's settings.
         /// </summary>
         public static List<Spectrum> ParseRawSpectrumData(string rawData,
                                                List<SpectralAngle> spectralAngles,
@@ -459,7 +459,8 @@ namespace MITEVEX.Color.Common
                                         beginWavelength,
                                         endWavelength,
                                         wavelengthIncrement,
-                                        delimiter);
+                                        delimiter,
+                                        CultureInfo.InvariantCulture);
         }
 
         #endregion

@@ -51,6 +51,19 @@ namespace Backend.Tests.Color
             Assert.Equal(100, labs[0].L, 1);
             Assert.Equal(76.07, labs[1].L, 1);
             Assert.All(labs, lab => Assert.True(Math.Abs(lab.A) < 0.05 && Math.Abs(lab.B) < 0.05));
+
+            // Comma-separated data keeps its dot decimals on a host whose culture writes a decimal comma.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var halves = ColorSpaceHelper.ParseRawSpectrumData(raw.Replace("100", "50.5"), new List<SpectralAngle> { new SpectralAngle(15), new SpectralAngle(45) }, 400, 700, 10);
+                Assert.Equal(50.5, halves[0][400].Value);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
