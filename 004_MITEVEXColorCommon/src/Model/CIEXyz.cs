@@ -27,11 +27,15 @@ namespace MITEVEX.Color.Common.Model
         /// </summary>
         public static bool operator ==(CIEXyz item1, CIEXyz item2)
         {
+            if (ReferenceEquals(item1, null) || ReferenceEquals(item2, null))
+                return ReferenceEquals(item1, null) && ReferenceEquals(item2, null);
             return (item1.X == item2.X && item1.Y == item2.Y && item1.Z == item2.Z);
         }
         
         public static bool operator !=(CIEXyz item1, CIEXyz item2)
         {
+            if (ReferenceEquals(item1, null) || ReferenceEquals(item2, null))
+                return !(ReferenceEquals(item1, null) && ReferenceEquals(item2, null));
             return (item1.X != item2.X || item1.Y != item2.Y || item1.Z != item2.Z);
         }
 
