@@ -73,10 +73,13 @@ namespace MITEVEX.LANNERO.DataAccess
 
 					}
 				}
-				// This flushes the last open quality and brand. It runs even when no rows
-				// qualified, which yields a single brand entry with empty ids.
-				qualityPreferenceList.Add(new QualityPreferences(previousQualityID, previousQualityName, formulaPrefixes, previousIsChecked));
-				brandQualityPreferences.Add(new BrandQualityPreferences(previousBrandID, previousBrandName, qualityPreferenceList));
+				// This flushes the last open quality and brand. It is skipped when no rows
+				// qualified, so the result is then an empty list.
+				if (!previousBrandID.Equals(string.Empty))
+				{
+					qualityPreferenceList.Add(new QualityPreferences(previousQualityID, previousQualityName, formulaPrefixes, previousIsChecked));
+					brandQualityPreferences.Add(new BrandQualityPreferences(previousBrandID, previousBrandName, qualityPreferenceList));
+				}
 			}
 			return brandQualityPreferences;
 		}
