@@ -188,15 +188,14 @@ namespace MITEVEX.LANNERO.DataAccess
             {
                 while (reader.Read())
                 {
-                    // A row is kept only when all four values differ from the kept row. The
-                    // previous quality field is compared with brand_code and the previous brand
-                    // field with quality_code, which matches how SetPreviousValues stores them. A
-                    // row that repeats even one value, such as the same profit_cost_code, is
-                    // skipped. For example, after a row with profit level 1 and cost code A, a row
-                    // with level 2 and code A is dropped.
-                    if (!previousQualityID.Equals(reader["brand_code"].ToString()) &&
-                         !previousBrandID.Equals(reader["quality_code"].ToString()) &&
-                         !previousProfitLevelID.Equals(reader["profit_level_id"].ToString()) &&
+                    // A row is kept when any of the four values differs from the kept row. The
+                    // previous brand field is compared with brand_code and the previous quality
+                    // field with quality_code, which matches how SetPreviousValues stores them. Only
+                    // a row that repeats all four values is skipped. For example, after a row with
+                    // profit level 1 and cost code A, a row with level 2 and code A is kept.
+                    if (!previousBrandID.Equals(reader["brand_code"].ToString()) ||
+                         !previousQualityID.Equals(reader["quality_code"].ToString()) ||
+                         !previousProfitLevelID.Equals(reader["profit_level_id"].ToString()) ||
                          !previousProfitCostCode.Equals(reader["profit_cost_code"].ToString()))
                     {
                         suffixes.Add(new CostSuffix(reader["profit_level_id"].ToString(), reader["profit_cost_code"].ToString(), reader["product_type"].ToString()));

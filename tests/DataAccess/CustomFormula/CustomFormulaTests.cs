@@ -31,6 +31,9 @@ namespace Backend.Tests.DataAccess.CustomFormula
             Assert.Equal("LC1:Base C", Join(Header.GetApplicationLayers("BRC", "QC1"), l => l.ID + ":" + l.Name));
             Assert.Equal("RC", Join(Header.GetPrefixes("BRC", "QC1", user, App), p => p));
             Assert.Equal("1:A 2:B 3:C", Join(Header.GetCostSuffixesForPrefix("BRC", "QC1", "RC", user, App), s => s.ID + ":" + s.Name));
+            // Levels that share a cost code are both kept.
+            Db.Scalar("REPLACE INTO LANNERO.profit_level VALUES ('BRD', 'QD1', 'RD', '1', 'A', 'BC', 15), ('BRD', 'QD1', 'RD', '2', 'A', 'BC', 50)");
+            Assert.Equal("1:A 2:A", Join(Header.GetCostSuffixesForPrefix("BRD", "QD1", "RD", user, App), s => s.ID + ":" + s.Name));
             Header.GetExistingFormulaHeaderInfo("BRC", "QC1", "6601", user, App, out var brand, out var quality, out var colour);
             Assert.Equal("Brand C|Basecoat C|Blue C", brand + "|" + quality + "|" + colour);
 
