@@ -235,10 +235,15 @@ namespace MITEVEX.LANNERO.DataAccess.DataProvider
         }
 
         /// <summary>
-        /// Disposes nothing, so the shared connection is not closed here.
+        /// Disposes the shared connection, if one was created.
         /// </summary>
         public void Dispose()
         {
+            if (_actualConnection != null)
+            {
+                _actualConnection.Dispose();
+                _actualConnection = null;
+            }
         }
     }
 }
