@@ -11,12 +11,11 @@ namespace MITEVEX.LANNERO.DataAccess
     using IDataReader = MITEVEX.LANNERO.DataAccess.DataProvider.IDataReader;
 
     /// <summary>
-    /// _culture is static, so constructing another instance changes the culture for every instance,
-    /// including searches already running.
+    /// _culture is held per instance, so each instance searches with the culture it was built with.
     /// </summary>
     public class MixRatioSearchDataAccess : IMixRatioSearchDataAccess
     {
-        private static string _culture;
+        private readonly string _culture;
 
         public MixRatioSearchDataAccess(string culture)
         {
@@ -91,10 +90,10 @@ namespace MITEVEX.LANNERO.DataAccess
         }
 
         /// <summary>
-        /// Returns messages in reader order using the static culture, with no dedup, unlike the
+        /// Returns messages in reader order using the instance culture, with no dedup, unlike the
         /// "~~"-split path in the preference read.
         /// </summary>
-        private static List<string> GetMixRatioMessages(string ratioID)
+        private List<string> GetMixRatioMessages(string ratioID)
         {
             var messageList = new List<string>();
 

@@ -158,6 +158,8 @@ namespace Backend.Tests.DataAccess.Search
         public void MixRatiosWithMessagesAndTheUsersDefault()
         {
             var search = new MixRatioSearchDataAccess("xx-8");
+            // A search made for another culture leaves this one's messages in its own culture.
+            new MixRatioSearchDataAccess("yy-8");
             var key = new MixRatioSearchKey("P8", "BR8", null, Guid.NewGuid());
             var ratio = search.GetMixRatioForAdditive(key, App, out string packaged, out string byDefault).Single();
             Assert.Equal("8002|Hardener 8|4:1|Use within 2 hours|8001|8002", string.Join("|", ratio.RatioID, ratio.RatioFirstAdditive, ratio.MixRatio, ratio.Messages.Single(), packaged, byDefault));
