@@ -59,7 +59,7 @@ namespace MITEVEX.LANNERO.DataAccess
             {
                 try
                 {
-                    using (TransactionScope objScopeCompleted = new TransactionScope(TransactionScopeOption.Suppress))
+                    using (TransactionScope objScopeCompleted = new TransactionScope(TransactionScopeOption.Required))
                     {
                         DeleteExistingSettings(userId);
 

@@ -156,6 +156,9 @@ REPLACE INTO ingredient (rex, sls_no, name, gal_gram_wt) VALUES ('TI7', 'SI7', '
             Assert.Equal(1, refinish.SaveSettings(new List<RefinishHoursSettings> { new RefinishHoursSettings("CI7", "", true, 6.25) }, _user));
             refinish.UpdateEnabledSetting(_user, true);
             Assert.Equal("Clearcoat 7 True 6.25 True", read());
+            // A category given twice fails on the second insert, and nothing of the save stays.
+            Assert.ThrowsAny<Exception>(() => refinish.SaveSettings(new List<RefinishHoursSettings> { new RefinishHoursSettings("CI7", "", false, 7), new RefinishHoursSettings("CI7", "", false, 8) }, _user));
+            Assert.Equal("Clearcoat 7 True 6.25 True", read());
             refinish.SaveSettings(new List<RefinishHoursSettings>(), _user);
             refinish.UpdateEnabledSetting(_user, false);
             Assert.Equal("Clearcoat 7 False 4.5 False", read());
