@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MITEVEX.LANNERO.Common.Constants;
+using MITEVEX.LANNERO.Domain.Formula;
 using MITEVEX.LANNERO.Domain.Formula.EnvironmentalInfo;
 using MITEVEX.LANNERO.Domain.Formula.Recipe;
 using Xunit;
@@ -103,6 +104,12 @@ namespace Backend.Tests.Domain
 
             Assert.Equal(expected, info.TotalLeadIndicator);
             Assert.Equal(EnvironmentalInfoBase.Lead.NotAvailable, new FormulaEnvironmentalInfo(new List<FormulaIngredient>()).TotalLeadIndicator);
+        }
+
+        [Fact]
+        public void GramsConvertByTheUnitsPerGallon()
+        {
+            Assert.Equal(3.527m, Math.Round(new UnitOfMeasurement("OZ", "Ounce", 128m).ConvertFromGrams(100m), 3));
         }
     }
 }

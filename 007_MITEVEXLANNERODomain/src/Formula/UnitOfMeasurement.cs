@@ -24,7 +24,7 @@ namespace MITEVEX.LANNERO.Domain.Formula
         public UnitOfMeasurement(string id, string name, decimal unitsPerGallon)
         {
             // The parameterless constructor leaves UnitsPerGallon at zero, which makes
-            // ConvertFromGrams throw until it is set.
+            // ConvertFromGrams return zero until it is set.
             ID = id;
             Name = name;
             UnitsPerGallon = unitsPerGallon;
@@ -71,10 +71,9 @@ namespace MITEVEX.LANNERO.Domain.Formula
         public decimal ConvertFromGrams(decimal gramWeight)
         {
             // The factor 0.0352739619 converts grams to ounces and dividing by 128 turns ounces
-            // into gallons, so the result is gallons times UnitsPerGallon would be expected; here
-            // it divides by UnitsPerGallon, e.g. 100 g with UnitsPerGallon 1 gives about 0.0276. A
-            // zero UnitsPerGallon throws DivideByZeroException.
-            return 0.0352739619M * gramWeight / 128 / UnitsPerGallon;
+            // into gallons, so the result is gallons times UnitsPerGallon, e.g. 100 g with
+            // UnitsPerGallon 128 gives about 3.527.
+            return 0.0352739619M * gramWeight / 128 * UnitsPerGallon;
         }
     }
 }
