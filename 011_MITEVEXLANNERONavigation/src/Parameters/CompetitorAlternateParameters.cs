@@ -21,8 +21,8 @@ namespace MITEVEX.LANNERO.Navigation.Parameters
         public CompetitorAlternateParameters(SearchType searchType, string brandID, string qualityCode, string salesNumber, string supplierCode, string competitorNumber, string colorName)
             : base(searchType, brandID, qualityCode) 
         {
-            // SalesNumber is accepted as a parameter but not assigned, so it stays null after this
-            // constructor.
+            // SalesNumber is the inherited AlternateParameters property.
+            SalesNumber = salesNumber;
             SupplierCode = supplierCode;
             CompetitorNumber = competitorNumber;
             // ColorName is the inherited AlternateParameters property, not a new one.
