@@ -383,6 +383,14 @@ namespace MITEVEX.LANNERO.Providers
         // Change password without knowing old password
         public bool ChangePasswordWithoutOldPassword(string login, string newPassword)
         {
+            var args = new ValidatePasswordEventArgs(login, newPassword, false);
+            OnValidatingPassword(args);
+            if (args.Cancel || newPassword == null || newPassword.Length < MinRequiredPasswordLength
+                || newPassword.Count(c => !char.IsLetterOrDigit(c)) < MinRequiredNonAlphanumericCharacters
+                || (!string.IsNullOrEmpty(PasswordStrengthRegularExpression) && !System.Text.RegularExpressions.Regex.IsMatch(newPassword, PasswordStrengthRegularExpression)))
+            {
+                return false;
+            }
             string oldpassword = ResetPassword(login, "");
             return ChangePassword(login, oldpassword, newPassword);
         }

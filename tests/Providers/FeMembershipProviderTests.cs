@@ -110,6 +110,8 @@ namespace Backend.Tests.Providers
             Provider.UpdateName(key, "Cleo", "New");
             Assert.True(Provider.ChangeUserName(main.UserName, newName));
             Assert.False(Provider.ChangeUserName(main.UserName, newName));
+            Assert.False(Provider.ChangePasswordWithoutOldPassword(newName, "short"));
+            Assert.True(Membership.ValidateUser(newName, "secret1"));
             Assert.True(Provider.ChangePasswordWithoutOldPassword(newName, "fresh11"));
 
             Assert.Equal("Cleo New", Provider.GetUser(newName).FullName);
