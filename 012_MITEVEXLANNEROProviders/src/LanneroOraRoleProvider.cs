@@ -34,8 +34,8 @@ namespace MITEVEX.LANNERO.Providers
 
         public override string[] GetRolesForUser(string userName)
         {
-            var roles = new List<string>();
-            if (HttpContext.Current.User != null && HttpContext.Current.User.Identity.IsAuthenticated)
+            var roles = new List<string>(base.GetRolesForUser(userName));
+            if (!string.IsNullOrEmpty(userName))
             {
                 const string query = @"  WITH userrole
                                     AS (SELECT y.roleid, z.applicationid
@@ -76,7 +76,7 @@ namespace MITEVEX.LANNERO.Providers
                 }
             }
 
-            return roles.ToArray();
+            return roles.Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
         }
 
         private byte[] GetRoleIdByName(string roleName)

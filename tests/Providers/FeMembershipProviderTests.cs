@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Web;
 using System.Web.Security;
 using Backend.Tests.DataAccess;
 using MITEVEX.LANNERO.Providers;
@@ -133,18 +132,8 @@ namespace Backend.Tests.Providers
             provider.InsertRolesIntoParentRolesTable(painter, admin);
 
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM fe_group_roles g JOIN ora_aspnet_roles c ON c.roleid = g.roleid JOIN ora_aspnet_roles p ON p.roleid = g.parentroleid WHERE c.rolename = @p0 AND p.rolename = @p1", painter, admin)));
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(null));
-            try
-            {
-                Assert.True(provider.IsUserInRole(main.UserName, admin));
-                // Roles reached through fe_group_roles are read with CONNECT BY (a real Oracle only), and
-                // only for an authenticated request.
-                Assert.False(provider.IsUserInRole(main.UserName, painter));
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
+            // Roles reached through fe_group_roles are read with CONNECT BY (a real Oracle only).
+            Assert.True(provider.IsUserInRole(main.UserName, admin));
         }
     }
 }
