@@ -481,7 +481,14 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
                 // reopens the connection if needed.
                 if (_scaleLockDownModeEnabled && _scaleFirmwareIsValidForLockDownMode)
                 {
-                    ((IScaleLockable) this).Lock();                    
+                    try
+                    {
+                        ((IScaleLockable) this).Lock();
+                    }
+                    catch (ScaleTimeoutException)
+                    {
+                        // Lock has logged the timeout; the connection is closed all the same.
+                    }
                 }
                 _scaleConnection.Close();
                 _scaleConnection.Dispose();

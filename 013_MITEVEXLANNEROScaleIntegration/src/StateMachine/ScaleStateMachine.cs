@@ -956,7 +956,14 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
         {
             // The scale is locked only when lock-down mode is enabled and the controller reports
             // it lockable. Unlocking at construction skips the preference check.
-            LockScale();
+            try
+            {
+                LockScale();
+            }
+            catch (ScaleTimeoutException)
+            {
+                // The controller has logged the timeout; the state machine is disposed all the same.
+            }
             base.Dispose();
         }
 
