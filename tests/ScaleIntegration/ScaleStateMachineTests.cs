@@ -58,6 +58,15 @@ namespace Backend.Tests.ScaleIntegration
         }
 
         [Fact]
+        public void ANewContainerAfterAnOverflowIsZeroed()
+        {
+            var result = Mix(PlaceContainerAndZero + "wait OVERFLOW\nkey 1\nwait \"NEW CONT.\"\npour -150\npour 120\nkey 8\nwait RED\npour 1000\nkey 8\nwait BLUE\npour 100\nkey 8\n",
+                Formula("F1", 1000, 100));
+
+            Assert.Equal(new[] { 1000m, 100m }, result.MixPours.Select(p => p.ActualGramWeight));
+        }
+
+        [Fact]
         public void AbortOfTheSecondFormulaRecordsThePartialPour()
         {
             var result = Mix("wait MENU\nkey 2\nwait \"F2\"\nkey 8\nwait PLACE CONT.\npour 150\nkey 8\nwait RED\npour 20\nkey 5\nwait ABORT\nkey 1\n",

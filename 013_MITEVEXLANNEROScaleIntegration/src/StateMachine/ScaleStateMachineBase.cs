@@ -359,6 +359,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
 
             //------ PlaceNewContainer EventID.Continue
             t = new Transition(null, stateMixIngredient);
+            t.Actions.Add(actionZeroScale);
             statePlaceNewContainer.Transitions.Add((int)EventID.Continue, t);
             //------ PlaceNewContainer EventID.Abort
             t = new Transition(null, stateMixIngredientPlaceNewContainerAbortPrompt);
