@@ -1,4 +1,4 @@
--- CUSTOM_PKG: custom formulas (issue 9). Tables: tables_custom.sql. A custom formula's id
+-- CUSTOM_PKG: custom formulas. Tables: tables_custom.sql. A custom formula's id
 -- (custom_master_id) is also its UFN and alternate number. Its sales number starts with the
 -- 3-character formula prefix that picks its cost suffixes.
 CREATE DATABASE IF NOT EXISTS CUSTOM_PKG;

@@ -1,4 +1,4 @@
--- EMPLOYEE, the scale part (issue 10): painters of a mix account, a user's name and mix account.
+-- EMPLOYEE, the scale part: painters of a mix account, a user's name and mix account.
 CREATE DATABASE IF NOT EXISTS EMPLOYEE;
 USE EMPLOYEE;
 DELIMITER //

@@ -1,5 +1,5 @@
--- FAVORITES_PKG: a main account's favourite mix ratios and which of them show on its home page
--- (issue 8). A deleted favourite keeps its row with who_deleted set. Tables: tables_search.sql.
+-- FAVORITES_PKG: a main account's favourite mix ratios and which of them show on its home page.
+-- A deleted favourite keeps its row with who_deleted set. Tables: tables_search.sql.
 CREATE DATABASE IF NOT EXISTS FAVORITES_PKG;
 USE FAVORITES_PKG;
 DELIMITER //

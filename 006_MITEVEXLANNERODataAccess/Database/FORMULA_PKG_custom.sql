@@ -1,4 +1,4 @@
--- FORMULA_PKG, the custom formula part (issue 9): the catalogue lookups a new custom formula header
+-- FORMULA_PKG, the custom formula part: the catalogue lookups a new custom formula header
 -- is chosen from. Tables: tables_search.sql, tables_custom.sql. A user sees only the qualities of
 -- its paint quality preferences (SEARCH_PKG.quality_preferred).
 CREATE DATABASE IF NOT EXISTS FORMULA_PKG;

@@ -1,4 +1,4 @@
--- FORMULA_PKG, the scale part (issue 10): years a formula is used, the undercoat/clearcoat (staple)
+-- FORMULA_PKG, the scale part: years a formula is used, the undercoat/clearcoat (staple)
 -- header of a mix ratio, and the data sheets of a brand's quality. Tables: tables_search.sql.
 CREATE DATABASE IF NOT EXISTS FORMULA_PKG;
 USE FORMULA_PKG;

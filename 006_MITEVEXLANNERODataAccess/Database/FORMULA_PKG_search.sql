@@ -1,4 +1,4 @@
--- FORMULA_PKG, the search part (issue 8): colour chip locations, accents, mix-ratio presence.
+-- FORMULA_PKG, the search part: colour chip locations, accents, mix-ratio presence.
 CREATE DATABASE IF NOT EXISTS FORMULA_PKG;
 USE FORMULA_PKG;
 DELIMITER //

@@ -1,4 +1,4 @@
--- MANAGEMENT_SYSTEM_PKG: repair orders marked complete, and the costs of their mix jobs (issue 10).
+-- MANAGEMENT_SYSTEM_PKG: repair orders marked complete, and the costs of their mix jobs.
 CREATE DATABASE IF NOT EXISTS MANAGEMENT_SYSTEM_PKG;
 USE MANAGEMENT_SYSTEM_PKG;
 -- The user's list-price discount, a general preference of the Refinish application (1).

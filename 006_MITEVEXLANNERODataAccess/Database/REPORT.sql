@@ -1,4 +1,4 @@
--- REPORT (issue 10): mix history, the management, refinish-hours and mix-accuracy reports, and the
+-- REPORT: mix history, the management, refinish-hours and mix-accuracy reports, and the
 -- shop's accounts. A shop is a main account user (lannero_users.parent_userid); its mix accounts
 -- are those of its users. Tables: tables_scale.sql. Dates are whole days, both ends included.
 CREATE DATABASE IF NOT EXISTS REPORT;

@@ -1,4 +1,4 @@
--- REPORT, the search part (issue 8): where a formula is used.
+-- REPORT, the search part: where a formula is used.
 CREATE DATABASE IF NOT EXISTS REPORT;
 USE REPORT;
 DELIMITER //

@@ -1,4 +1,4 @@
--- SCALE_PKG: the scale queue and recorded mixes (issue 10). Tables: tables_scale.sql.
+-- SCALE_PKG: the scale queue and recorded mixes. Tables: tables_scale.sql.
 CREATE DATABASE IF NOT EXISTS SCALE_PKG;
 USE SCALE_PKG;
 DELIMITER //

@@ -1,4 +1,4 @@
--- SEARCHHISTORY: the formulas a user looked at, and the search log (issue 8). Oracle's
+-- SEARCHHISTORY: the formulas a user looked at, and the search log. Oracle's
 -- FE_USER_DATA.SEARCHHISTORY.LOGSEARCH is SEARCHHISTORY.LOGSEARCH here (the stand-in drops the
 -- schema). Rows written with p_is_painter are shared with every user of the same main account.
 CREATE DATABASE IF NOT EXISTS SEARCHHISTORY;

@@ -1,5 +1,5 @@
 -- SEARCH_PKG: formula searches by quality, fleet, competitor and chip number; vehicle, competitor
--- and mix-ratio lookups (issue 8). Tables: tables_search.sql. Search types arrive as SearchType
+-- and mix-ratio lookups. Tables: tables_search.sql. Search types arrive as SearchType
 -- names. An empty or null filter matches everything; a "without prefs" procedure is its "with
 -- prefs" twin called without a user, so no preference applies.
 CREATE DATABASE IF NOT EXISTS SEARCH_PKG;

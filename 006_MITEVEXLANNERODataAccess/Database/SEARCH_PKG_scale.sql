@@ -1,4 +1,4 @@
--- SEARCH_PKG, the scale part (issue 10): how many active mix ratios a product has in a brand (and
+-- SEARCH_PKG, the scale part: how many active mix ratios a product has in a brand (and
 -- category when given). Tables: tables_search.sql.
 CREATE DATABASE IF NOT EXISTS SEARCH_PKG;
 USE SEARCH_PKG;

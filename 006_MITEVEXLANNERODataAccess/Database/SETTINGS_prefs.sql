@@ -1,4 +1,4 @@
--- SETTINGS, the preference screens (issue 7): paint qualities, mix additives, colour and
+-- SETTINGS, the preference screens: paint qualities, mix additives, colour and
 -- undercoat/clearcoat ratios, product costs, refinish hours, VOC switches and lists, currency
 -- names. A *_list parameter is a comma-separated list of ids.
 CREATE DATABASE IF NOT EXISTS SETTINGS;

@@ -1,4 +1,4 @@
--- SETTINGS, the scale part (issue 10): scale preferences of a mix account's user, refinish-hours
+-- SETTINGS, the scale part: scale preferences of a mix account's user, refinish-hours
 -- flags and factors (tables_prefs.sql).
 CREATE DATABASE IF NOT EXISTS SETTINGS;
 USE SETTINGS;

@@ -1,4 +1,4 @@
--- SETTINGS, the search part (issue 8): the user's default mix ratio of a product.
+-- SETTINGS, the search part: the user's default mix ratio of a product.
 CREATE DATABASE IF NOT EXISTS SETTINGS;
 USE SETTINGS;
 DELIMITER //

@@ -1,4 +1,4 @@
--- Custom formulas (issue 9): the catalogue rows a custom formula is built from (brands, toners,
+-- Custom formulas: the catalogue rows a custom formula is built from (brands, toners,
 -- standard recipes and messages, cost suffixes) and the custom formulas themselves. Standard
 -- formulas, qualities, layers and manufacturers are in tables_search.sql. Re-runnable.
 CREATE DATABASE IF NOT EXISTS LANNERO;

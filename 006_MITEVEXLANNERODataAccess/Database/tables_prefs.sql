@@ -1,4 +1,4 @@
--- The preference screens (issue 7): mix additives, ratio, refinish-hours and VOC preferences,
+-- The preference screens: mix additives, ratio, refinish-hours and VOC preferences,
 -- product costs, and the catalogue rows they need (product categories, container sizes,
 -- currencies). Paint-quality preferences and the user's default ratios are in tables_search.sql.
 -- Loaded before the package files; re-runnable.

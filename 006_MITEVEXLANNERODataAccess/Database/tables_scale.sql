@@ -1,5 +1,5 @@
 -- Tables of the scale queue, recorded mixes (job header + one fact row per pour), ratings and
--- repair orders (issue 10). Loaded before the package files; re-runnable.
+-- repair orders. Loaded before the package files; re-runnable.
 CREATE DATABASE IF NOT EXISTS LANNERO;
 USE LANNERO;
 

@@ -1,5 +1,5 @@
 -- Catalogue tables the searches read (formulas, usages, vehicles, fleets, competitors, colour chips,
--- mix ratios), plus favourites, search history and the search log (issue 8). Loaded before the
+-- mix ratios), plus favourites, search history and the search log. Loaded before the
 -- package files; re-runnable. Only the columns the procedures use.
 CREATE DATABASE IF NOT EXISTS LANNERO;
 USE LANNERO;
