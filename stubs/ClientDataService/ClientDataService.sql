@@ -1,7 +1,7 @@
 -- Stand-in data of the scale client's server (stubs/ClientDataService): the recipe of each queued
 -- mix in grams of the toners of LANNERO.ingredient, which the server's formula store would give,
 -- and the result files the client could not post. Re-runnable; load after
--- 006_MITEVEXLANNERODataAccess/Database.
+-- MITEVEX.LANNERO.DataAccess/Database.
 CREATE DATABASE IF NOT EXISTS LANNERO;
 CREATE TABLE IF NOT EXISTS LANNERO.mix_queue_ingredient (
   mix_que_id INT NOT NULL, ingredient_order INT NOT NULL,

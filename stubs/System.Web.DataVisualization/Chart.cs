@@ -1,5 +1,5 @@
 // Stand-in for System.Web.UI.DataVisualization.Charting.Chart (System.Web.DataVisualization.dll):
-// only the members 004_MITEVEXColorCommon uses. SaveImage draws a plain PNG of the chart's size and
+// only the members MITEVEX.Color.Common uses. SaveImage draws a plain PNG of the chart's size and
 // back colour, with each series point as a dot in its chart area.
 using System.Drawing;
 using System.Drawing.Imaging;

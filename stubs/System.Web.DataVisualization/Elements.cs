@@ -1,5 +1,5 @@
 // Stand-in for the chart elements of System.Web.UI.DataVisualization.Charting
-// (System.Web.DataVisualization.dll): only the types and members 004_MITEVEXColorCommon uses.
+// (System.Web.DataVisualization.dll): only the types and members MITEVEX.Color.Common uses.
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;

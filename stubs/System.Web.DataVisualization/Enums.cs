@@ -1,5 +1,5 @@
 // Stand-in for the enums of System.Web.UI.DataVisualization.Charting (System.Web.DataVisualization.dll),
-// holding only the values 004_MITEVEXColorCommon uses.
+// holding only the values MITEVEX.Color.Common uses.
 using System;
 
 namespace System.Web.UI.DataVisualization.Charting
