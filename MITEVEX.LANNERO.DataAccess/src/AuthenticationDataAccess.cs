@@ -179,9 +179,9 @@ namespace MITEVEX.LANNERO.DataAccess
 				{
 					// painter_timeout is read as whole minutes, so a value of 15 gives a TimeSpan
 					// of 00:15:00.
-					var paintTimeout = new TimeSpan(0, Convert.ToInt32(reader["painter_timeout"].ToString()), 0);
+					var painterTimeout = new TimeSpan(0, Convert.ToInt32(reader["painter_timeout"].ToString()), 0);
 					timeOutSettings = new EmployeeTimeoutSetting(Convert.ToBoolean(reader["isenabled"]),
-						paintTimeout);
+						painterTimeout);
 				}
 			}
 			return timeOutSettings;

@@ -25,14 +25,14 @@ namespace MITEVEX.LANNERO.DataAccess
                     {
                         // user_id is a 16-byte raw value turned into a Guid; any other length
                         // throws.
-                        Painter paint = new Painter(reader["mix_account_id"].ToString(),
+                        Painter painter = new Painter(reader["mix_account_id"].ToString(),
                                                     new Guid((byte[]) (reader["user_id"])),
                                                     Convert.ToInt32(reader["customer_account_employee_id"]),
                                                     reader["name"].ToString(),
                                                     reader["login"].ToString()
                                                     );
 
-                        painterList.Add(paint);
+                        painterList.Add(painter);
                     }
                 }
             }

@@ -13,7 +13,7 @@ namespace MITEVEX.LANNERO.DataAccess
 	public class ChangeTechnicianDataAccess : IChangeTechnicianDataAccess
 	{
 		/// <summary>
-		/// Same procedure and enabled filter as the login-only painter list, but each row is mapped
+		/// Same procedure and enabled filter as the login-only painters list, but each row is mapped
 		/// to a full Painter. user_id must be a 16-byte array.
 		/// </summary>
 		public List<Painter> GetPainters(int mixAccountID)
@@ -22,21 +22,21 @@ namespace MITEVEX.LANNERO.DataAccess
 			IDbCommand cmd = db.GetStoredProcCommand(StoredProcedures.Employee.GetActivePainterAccounts);
 
 			db.AddInParameter(cmd, "p_mix_account_id", DbType.Int32, mixAccountID);
-			List<Painter> painter = new List<Painter>();
+			List<Painter> painters = new List<Painter>();
 			using (IDataReader reader = db.ExecuteReader(cmd))
 			{
 				while (reader.Read())
 				{
 					if (Convert.ToInt32(reader["enabled"]) == 1)
 					{
-						Painter p = new Painter(reader["mix_account_id"].ToString(), new Guid((byte[])reader["user_id"]),
+						Painter painter = new Painter(reader["mix_account_id"].ToString(), new Guid((byte[])reader["user_id"]),
 							Convert.ToInt32(reader["customer_account_employee_id"]), reader["name"].ToString(),
 							reader["login"].ToString());
-						painter.Add(p);
+						painters.Add(painter);
 					}
 				}
 			}
-			return painter;
+			return painters;
 		}
 	}
 }

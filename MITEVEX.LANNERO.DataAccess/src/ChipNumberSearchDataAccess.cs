@@ -41,13 +41,13 @@ namespace MITEVEX.LANNERO.DataAccess
 			{
 				while (reader.Read())
 				{
-					ChipNumberFormulaSearchResults ChipNumberParameters = new ChipNumberFormulaSearchResults(reader["formula_sales_number"].ToString(),
+					ChipNumberFormulaSearchResults chipNumberResult = new ChipNumberFormulaSearchResults(reader["formula_sales_number"].ToString(),
 						reader["quality_name"].ToString(), reader["application_layer_name"].ToString(), reader["alternate"].ToString(),
 						reader["cost_suffix"].ToString(), reader["quality_code"].ToString(),reader["brand_code"].ToString(),
 						reader["unique_formula_number"].ToString(), reader["application_layer_id"].ToString(),
 						reader["color_name"].ToString());
 
-					ChipNumberInformation.Add(ChipNumberParameters);
+					ChipNumberInformation.Add(chipNumberResult);
 				}
 			}
 			return ChipNumberInformation;

@@ -121,15 +121,15 @@ namespace MITEVEX.LANNERO.DataAccess
         List<Quality> ICustomFormulaHeaderDataAccess.GetQualitiesByBrandID(string brandId, Guid userId, int applicationId)
         {
             var database = DatabaseFactory.CreateDatabase();
-            var brandCmd = database.GetStoredProcCommand(StoredProcedures.Formula.GetPaintQualities);
-            database.AddInParameter(brandCmd, "p_brandId", DbType.String, brandId);
-            database.AddInParameter(brandCmd, "p_qualityId", DbType.String, string.Empty);
-            database.AddInParameter(brandCmd, "p_userId", DbType.Guid, userId);
-            database.AddInParameter(brandCmd, "p_app_id", DbType.Int32, applicationId);
+            var qualityCmd = database.GetStoredProcCommand(StoredProcedures.Formula.GetPaintQualities);
+            database.AddInParameter(qualityCmd, "p_brandId", DbType.String, brandId);
+            database.AddInParameter(qualityCmd, "p_qualityId", DbType.String, string.Empty);
+            database.AddInParameter(qualityCmd, "p_userId", DbType.Guid, userId);
+            database.AddInParameter(qualityCmd, "p_app_id", DbType.Int32, applicationId);
 
             var qualities = new List<Quality>();
 
-            using (var reader = database.ExecuteReader(brandCmd))
+            using (var reader = database.ExecuteReader(qualityCmd))
             {
                 while (reader.Read())
                 {

@@ -18,7 +18,7 @@ namespace MITEVEX.LANNERO.DataAccess
         /// </summary>
         List<CustomManufacturer> ICustomFormulaUsageDataAccess.GetManufacturerList(Guid userId)
         {
-            var formulaUsages = new List<CustomManufacturer>();
+            var manufacturers = new List<CustomManufacturer>();
             var database = DatabaseFactory.CreateDatabase();
 
             var command = database.GetStoredProcCommand(StoredProcedures.Search.GetManufacturers);
@@ -36,7 +36,7 @@ namespace MITEVEX.LANNERO.DataAccess
                         var customManufacturer = new CustomManufacturer(
                             reader["mfg_id"].ToString(), reader["mfg_name"].ToString(), null, false);
        
-                        formulaUsages.Add(customManufacturer);
+                        manufacturers.Add(customManufacturer);
                     }
 
                     currentManufacturerId = reader["mfg_id"].ToString();
@@ -54,15 +54,15 @@ namespace MITEVEX.LANNERO.DataAccess
                     var customManufacturer = new CustomManufacturer(
                         reader["custom_mfg_master_id"].ToString(), reader["mfg_desc"].ToString(), null, true);
                     
-                    formulaUsages.Add(customManufacturer);
+                    manufacturers.Add(customManufacturer);
                 }
             }
 
             // Sort relies on CustomManufacturer's own comparison, so standard and custom entries
             // end up interleaved in that order.
-            formulaUsages.Sort();
+            manufacturers.Sort();
 
-            return formulaUsages;
+            return manufacturers;
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace MITEVEX.LANNERO.DataAccess
         {
             var database = DatabaseFactory.CreateDatabase();
 
-            var command = database.GetStoredProcCommand(StoredProcedures.CustomFormula.UpdateCustomUsageWithOtherCustomer);
+            var command = database.GetStoredProcCommand(StoredProcedures.CustomFormula.UpdateCustomUsageWithOtherManufacturer);
 
             database.AddInParameter(command, "p_custom_usage_id", DbType.Int32, customUsageId);
             database.AddInParameter(command, "p_mfg_cd", DbType.String, manufacturerCode);

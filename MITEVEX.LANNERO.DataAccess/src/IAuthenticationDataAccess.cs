@@ -15,7 +15,7 @@ namespace MITEVEX.LANNERO.DataAccess
         void UpdateApplicationSettings(Domain.Application.ApplicationSettings applicationSettings);
         System.Collections.Generic.List<string> GetPainters(int accountID);
         string GetAdminLogin();
-        Domain.User.AdminInfo GetAdminInfo(System.Guid guid);
+        Domain.User.AdminInfo GetAdminInfo(System.Guid userId);
 
     }
 }

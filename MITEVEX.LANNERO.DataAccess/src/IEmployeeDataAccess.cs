@@ -8,7 +8,7 @@ namespace MITEVEX.LANNERO.DataAccess
         /// <summary>
         /// Reports its result as an ASP.NET Membership create status.
         /// </summary>
-        System.Web.Security.MembershipCreateStatus AddEmployee(Domain.User.Employee employee, System.Guid customerAccountUserId, string countryCode, string currencyCode1);
+        System.Web.Security.MembershipCreateStatus AddEmployee(Domain.User.Employee employee, System.Guid customerAccountUserId, string countryCode, string currencyCode);
         void UpdateEmployee(Domain.User.Employee employee);
         int GetEmployeeCount(System.Guid parentUserId);
         /// <summary>

@@ -2,7 +2,7 @@ namespace MITEVEX.LANNERO.DataAccess
 {
     public interface IFormulaAlternateDataAccess
     {
-        string GetFleetName(string colorCode);
+        string GetFleetName(string fleetCode);
         /// <summary>
         /// Gets a paint company name from a supplier code.
         /// </summary>

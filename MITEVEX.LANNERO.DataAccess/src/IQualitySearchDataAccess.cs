@@ -7,7 +7,7 @@ namespace MITEVEX.LANNERO.DataAccess
 {
     public interface IQualitySearchDataAccess
     {
-        String GetFleetName(String colorCode);
+        String GetFleetName(String fleetCode);
         string GetSupplierName(string supplierCode);
         /// <summary>
         /// Runs the quality search without applying any user's preferences, so it takes no user id.

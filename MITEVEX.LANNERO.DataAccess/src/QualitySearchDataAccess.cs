@@ -147,14 +147,14 @@ namespace MITEVEX.LANNERO.DataAccess
                     // When the object is not the type the search type expects, no parameter is
                     // changed and every search field reaches the procedure as null, with only the
                     // search type, application, culture and, in one path, user values set.
-                    if (parameters is VehicleQualitySearchParameters vqsParameq)
+                    if (parameters is VehicleQualitySearchParameters vqsParameters)
                     {
-                        collection["p_divisionCode"].Value = vqsParameq.DivisionCode;
-                        collection["p_modelCode"].Value = vqsParameq.ModelCode;
-                        collection["p_exteriorCode"].Value = vqsParameq.ExteriorCode;
-                        collection["p_accentCode"].Value = vqsParameq.AccentCode;
-                        collection["p_vehiclePart"].Value = vqsParameq.VehiclePartID;
-                        collection["p_vehicleColorName"].Value = vqsParameq.ColorName;
+                        collection["p_divisionCode"].Value = vqsParameters.DivisionCode;
+                        collection["p_modelCode"].Value = vqsParameters.ModelCode;
+                        collection["p_exteriorCode"].Value = vqsParameters.ExteriorCode;
+                        collection["p_accentCode"].Value = vqsParameters.AccentCode;
+                        collection["p_vehiclePart"].Value = vqsParameters.VehiclePartID;
+                        collection["p_vehicleColorName"].Value = vqsParameters.ColorName;
                     }
                     break;
 

@@ -36,7 +36,7 @@ namespace MITEVEX.LANNERO.DataAccess
             {
                 while (reader.Read())
                 {
-                    var tempAvailableCode = reader["availablecode"].ToString();
+                    var availableCode = reader["availablecode"].ToString();
                     bool isColorRecognized = true;
                     int ratioId;
                     // A null or non-numeric ratioID leaves ratioId at 0 instead of throwing.
@@ -44,38 +44,38 @@ namespace MITEVEX.LANNERO.DataAccess
 
                     //synchronize database flags with availability code
                     //correcting out of sync database entries
-                    var unavailableChecked = tempAvailableCode == "0";
-                    var notMixableChecked = Convert.ToBoolean(reader["isMixable"]);
+                    var isAvailable = availableCode == "0";
+                    var isMixable = Convert.ToBoolean(reader["isMixable"]);
 
-                    // When the code is not "0", unavailableChecked is already false, so only a set
+                    // When the code is not "0", isAvailable is already false, so only a set
                     // isMixable flag triggers this reset. Both flags are then cleared in the
                     // database and in the Mix built below.
-                    if (tempAvailableCode != "0")
+                    if (availableCode != "0")
                     {
-                        if (unavailableChecked || notMixableChecked)
+                        if (isAvailable || isMixable)
                         {
                             // UpdateAvailability opens its own command through DatabaseFactory
                             // while this reader is still open. The row read here is built from the
                             // corrected local flags, not from a re-read of the table.
                             UpdateAvailability(Convert.ToInt32(reader["mixqueueid"]), 0, 0);
 
-                            unavailableChecked = false;
-                            notMixableChecked = false;
+                            isAvailable = false;
+                            isMixable = false;
                         }
                     }
 
-                    // When the code is "0", unavailableChecked is already true, so this write
+                    // When the code is "0", isAvailable is already true, so this write
                     // happens only when isMixable was false. Both flags are then forced to true,
-                    // which keeps a row with code "0" always marked as both unavailable and not
+                    // which keeps a row with code "0" always marked as both available and
                     // mixable.
-                    if (tempAvailableCode == "0")
+                    if (availableCode == "0")
                     {
-                        if (!unavailableChecked || !notMixableChecked)
+                        if (!isAvailable || !isMixable)
                         {
                             UpdateAvailability(Convert.ToInt32(reader["mixqueueid"]), 1, 1);
 
-                            unavailableChecked = true;
-                            notMixableChecked = true;
+                            isAvailable = true;
+                            isMixable = true;
 
                         }
                     }
@@ -83,7 +83,7 @@ namespace MITEVEX.LANNERO.DataAccess
                     // "-1" and "0" keep the color recognized and keep the ratio. "1", "4" and "5"
                     // mark the color unrecognized. "2" and "3" drop the ratio to 0. Any other code
                     // leaves both as read.
-                    switch (tempAvailableCode)
+                    switch (availableCode)
                     {
                         case "-1":
                         case "0":
@@ -134,7 +134,7 @@ namespace MITEVEX.LANNERO.DataAccess
                           reader["voc_spray_booth_id"].ToString(),
                           reader["voc_vehicle_category_id"].ToString(),
                           reader["voc_product_category_id"].ToString(),
-                          tempAvailableCode,
+                          availableCode,
                           false,
                           reader["color_name"].ToString(),
                           Functions.GetFormulaType(reader["alternateNumber"].ToString(), ratioId),
@@ -142,8 +142,8 @@ namespace MITEVEX.LANNERO.DataAccess
                           reader["end_year"].ToString(),
                           isColorRecognized,
                           true,
-                          notMixableChecked,
-                          unavailableChecked,
+                          isMixable,
+                          isAvailable,
                           Convert.ToBoolean(reader["custom_mfg_indicator"])));
                 }
             }

@@ -347,7 +347,7 @@ namespace MITEVEX.LANNERO.DataAccess
             public static readonly string AddCustomUsageWithStandardManufacture = "CUSTOM_PKG.ADD_CUSTOM_USAGE_STANDARD_MFG";
             public static readonly string UpdateCustomUsageWithStandardMfg = "CUSTOM_PKG.UPDATE_CUSTOM_USAGE_STD_MFG";
             public static readonly string UpdateCustomUsageWithCustomMfg = "CUSTOM_PKG.UPDATE_CUSTOM_USAGE_CUST_MFG";
-            public static readonly string UpdateCustomUsageWithOtherCustomer = "CUSTOM_PKG.UPDATE_CUSTOM_USAGE_OTH_MFG";
+            public static readonly string UpdateCustomUsageWithOtherManufacturer = "CUSTOM_PKG.UPDATE_CUSTOM_USAGE_OTH_MFG";
             public static readonly string UpdateIngredient = "CUSTOM_PKG.UPDATE_INGREDIENT";
         }
 

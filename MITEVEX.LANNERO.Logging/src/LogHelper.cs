@@ -204,9 +204,9 @@ namespace MITEVEX.LANNERO.Logging
             // Matches rolled files such as "trace.1.log" for "trace.log"; the base file itself has
             // no middle part and is not matched.
             var searchPattern = fileNameWithoutExtension + ".*" + extension;
-            var logFiles = new System.IO.DirectoryInfo(directoryName);
-            if (!logFiles.Exists) return;
-            var files = logFiles.GetFiles(searchPattern);
+            var logDirectory = new System.IO.DirectoryInfo(directoryName);
+            if (!logDirectory.Exists) return;
+            var files = logDirectory.GetFiles(searchPattern);
             // With the default Int32.MaxValue this always returns, so nothing is deleted unless a
             // limit is configured.
             if (files.Length <= numberOfLogFilesToKeep) return;

@@ -33,7 +33,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.Starter
                 // no colon the whole argument is used.
                 command = action.Split(':').Last();
                 var currentInstallationDirectory = Path.GetDirectoryName(Application.ExecutablePath);
-                CopyAndLaunchUpdater(currentInstallationDirectory);
+                CopyUpdaterToTempFolder(currentInstallationDirectory);
                 var updaterPath = Path.Combine(Path.GetTempPath(), "MITEVEX.LANNERO.ScaleIntegration.Updater.exe");
                 // The updater gets one argument of the form "command"|"directory", so it must
                 // split on the pipe; only the command part is escaped.
@@ -70,7 +70,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.Starter
             builder.Append('"');
             return builder.ToString();
         }
-        private static void CopyAndLaunchUpdater(string currentInstallationDirectory)
+        private static void CopyUpdaterToTempFolder(string currentInstallationDirectory)
         {
             var filesToCopy = new List<string>();
             filesToCopy.Add("DotNetZip.dll");

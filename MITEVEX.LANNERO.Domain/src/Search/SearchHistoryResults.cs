@@ -61,15 +61,15 @@ namespace MITEVEX.LANNERO.Domain.Search
             _qualityId = qualityId;
             _ufn = ufn;
 
-            // If the text does not parse, aux stays 0 and the entry counts as OE. A null
+            // If the text does not parse, alternateNumberValue stays 0 and the entry counts as OE. A null
             // alternateNumber would throw at PadLeft.
-            int aux;
-            int.TryParse(alternateNumber, out aux);
+            int alternateNumberValue;
+            int.TryParse(alternateNumber, out alternateNumberValue);
 
             // Alternate numbers above 99 mark custom formulas and are kept as given. Lower numbers
             // are OE and are padded to two digits, for example "5" becomes "05" and "12" stays
             // "12".
-            if (aux > 99)
+            if (alternateNumberValue > 99)
             {
                 _formulaType = FormulaType.Custom;
                 _alternateNumber = alternateNumber;
@@ -102,10 +102,10 @@ namespace MITEVEX.LANNERO.Domain.Search
             _qualityId = qualityId;
             _ufn = ufn;
             _employeeName = employeeName;
-            int aux;
-            int.TryParse(alternateNumber, out aux);
+            int alternateNumberValue;
+            int.TryParse(alternateNumber, out alternateNumberValue);
 
-            if (aux > 99)
+            if (alternateNumberValue > 99)
             {
                 _formulaType = FormulaType.Custom;
                 _alternateNumber = alternateNumber;

@@ -394,9 +394,9 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
         /// <summary>
         /// The parameter is an object because this is a ParameterizedThreadStart entry point.
         /// </summary>
-        private void SaveMixResults(object mixresults1)
+        private void SaveMixResults(object mixResultsParam)
         {
-            var mixresults = (ScaleMixResults)mixresults1;
+            var mixresults = (ScaleMixResults)mixResultsParam;
             SaveMixResult saveMixResult;
 
             try
@@ -564,10 +564,10 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
             List<ScaleMixPour> consolidatedScaleMixPourList = new List<ScaleMixPour>();
 
 
-            var totalAmount = Adapter.UnitConversionAdapter.UnitAdapter(mixResults.UnitOfMeasurement);
+            var targetUnit = Adapter.UnitConversionAdapter.UnitAdapter(mixResults.UnitOfMeasurement);
 
             var mixPours = AutoMapper.Mapper.Map<List<ScaleMixPour>, List<UnitConversion.IResizable>>(mixResults.MixPours);
-            var sizesLeft = UnitConversion.Conversion.TotalQuantity(mixPours, totalAmount);
+            var totalQuantity = UnitConversion.Conversion.TotalQuantity(mixPours, targetUnit);
 
             PrintLabelData printLabelData = new PrintLabelData();
             printLabelData.FormulaType = mixResults.MixLabel.FormulaType;
@@ -601,7 +601,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
             printLabelData.QualityDescription = mixResults.MixLabel.QualityName;
             printLabelData.JobOrRONumber = mixResults.RONumber;
             // Midpoints round away from zero, so 0.0625 prints as 0.063 rather than 0.062.
-            printLabelData.Size = string.Format("{0} {1}", Math.Round(sizesLeft, 3, MidpointRounding.AwayFromZero), mixResults.DisplayUnitName.Translate());
+            printLabelData.Size = string.Format("{0} {1}", Math.Round(totalQuantity, 3, MidpointRounding.AwayFromZero), mixResults.DisplayUnitName.Translate());
             // For example, 2.125 becomes 2.13.
             printLabelData.Voc = Math.Round(mixResults.TotalVOCCount, 2, MidpointRounding.AwayFromZero);
             printLabelData.VocLessExempt = Math.Round(mixResults.VOCLessExemptCount, 2, MidpointRounding.AwayFromZero);

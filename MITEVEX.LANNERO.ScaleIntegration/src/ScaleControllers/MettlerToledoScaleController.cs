@@ -516,10 +516,10 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
                     // Takes the leading dotted digits of the second whitespace-separated token.
                     // For example, "X 2.10.3 extra" yields "2.10.3".
                     var re = new Regex(@"^\S+\s(?<firmware_v>(\d+\.*)+)\s*.*$");
-                    Match lastNonLockableScaleFirmwareMatch = re.Match(scaleSoftwareVersion);
+                    Match scaleFirmwareMatch = re.Match(scaleSoftwareVersion);
 
                     var lastNonLockableScaleFirmwareVersion = new Version(ConfigurationManager.AppSettings["LastNonLockableScaleFirmwareVersion"]);
-                    var mtScaleFirmwareVersion = new Version(lastNonLockableScaleFirmwareMatch.Groups["firmware_v"].Value);
+                    var mtScaleFirmwareVersion = new Version(scaleFirmwareMatch.Groups["firmware_v"].Value);
 
                     // Version compares component by component, so 2.10 is greater than 2.9. Only a
                     // version strictly above the configured one is accepted. This flag is only
@@ -1224,7 +1224,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
         }
         private static ScaleResponse ParseResponse(string response)
         {
-            var stuff = new ScaleResponse();
+            var scaleResponse = new ScaleResponse();
 
             // "Old" code caused troubles for case such as:       
             // Status Example: "I2 A XPE205 12.01                  "               
@@ -1239,20 +1239,20 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
             {
                 if (array.Length == 4)
                 {
-                    stuff.Unit = array[3];
+                    scaleResponse.Unit = array[3];
                 }
                 if (array.Length >= 3)
                 {
                     // Quotes are stripped, so "\"-7500\"" becomes -7500.
-                    stuff.Data = array[2].Replace("\"", "");
+                    scaleResponse.Data = array[2].Replace("\"", "");
                 }
                 if (array.Length >= 2)
                 {
-                    stuff.Status = array[1];
+                    scaleResponse.Status = array[1];
                 }
-                stuff.Id = array[0];
+                scaleResponse.Id = array[0];
             }
-            return stuff;
+            return scaleResponse;
         }
 
         /// <summary>

@@ -27,20 +27,20 @@ public class ConfigurationScaleDetector : IScaleDetector
       try
       {
          object section = ConfigurationManager.GetSection(SCALES)as ScaleConfigurationSettings;
-         string namespaceName = Assembly.GetExecutingAssembly().ToString();
+         string executingAssembly = Assembly.GetExecutingAssembly().ToString();
          string scaleDeviceType = ((ScaleConfigurationSettings)section).GetTypeNameOfActiveConnection();
-         string portName = ((ScaleConfigurationSettings)section).GetScaleConnectionString();
+         string connectionString = ((ScaleConfigurationSettings)section).GetScaleConnectionString();
 
-         object[] args = new object[] { portName };
+         object[] args = new object[] { connectionString };
 
-         var scaleConnection = (IScaleConnection)Activator.CreateInstance(namespaceName, scaleDeviceType,
+         var scaleConnection = (IScaleConnection)Activator.CreateInstance(executingAssembly, scaleDeviceType,
             false, BindingFlags.Default, null, args, null, null).Unwrap();
 
-         var objectHandle = ((ScaleConfigurationSettings)section).GetActiveScaleDeviceType();
-         object[] objArray2 = new object[] { scaleConnection, loogingEnabled };
+         var controllerTypeName = ((ScaleConfigurationSettings)section).GetActiveScaleDeviceType();
+         object[] controllerArgs = new object[] { scaleConnection, loogingEnabled };
          // The type must have a constructor taking (IScaleConnection, bool).
-         scaleController = (IScaleController)Activator.CreateInstance(namespaceName, objectHandle,
-            false, BindingFlags.Default, null, objArray2, null, null).Unwrap();
+         scaleController = (IScaleController)Activator.CreateInstance(executingAssembly, controllerTypeName,
+            false, BindingFlags.Default, null, controllerArgs, null, null).Unwrap();
       }
       catch (ScaleNotInGramsException)
       {

@@ -57,13 +57,13 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleDetectors
         protected void SendCommandAsync(string command)
         {
             _logHelper.WriteLog(string.Format("Send command: {0}", command));
-            var waitMillisec = new AutoResetEvent(false);
-            var ar = new AsyncCallback(SendCommandCallbackMethod);
-            var wasd = new SendCommandAsyncDelegate(SendCommandAsyncMethod);
-            wasd.BeginInvoke(command, _scaleConnection, _logHelper, ar, null);
+            var delay = new AutoResetEvent(false);
+            var callback = new AsyncCallback(SendCommandCallbackMethod);
+            var sendCommandDelegate = new SendCommandAsyncDelegate(SendCommandAsyncMethod);
+            sendCommandDelegate.BeginInvoke(command, _scaleConnection, _logHelper, callback, null);
             // Nothing sets this local event, so the call always blocks for the full
             // _scaleDetectorTimeOut while the send runs on a pool thread.
-            waitMillisec.WaitOne(_scaleDetectorTimeOut);
+            delay.WaitOne(_scaleDetectorTimeOut);
         }
 
         private delegate void SendCommandAsyncDelegate(string command, IScaleConnection conn, LogHelper logHelper);

@@ -174,10 +174,10 @@ public abstract class ScaleDetectorFactory
          // in the connection collection.
          configSection.ActiveConnection = activeConnectionConfigElement.ConnectionType;
          var activeScaleConfigElement = configSection.ScaleConfigCollection[activeScaleName];
-         var activeConnectionConfigElement1 = activeScaleConfigElement.ConnectionConfigCollection[activeConnectionConfigElement.ConnectionType];
+         var savedConnectionConfigElement = activeScaleConfigElement.ConnectionConfigCollection[activeConnectionConfigElement.ConnectionType];
          // Copies the connection string with the detected port name, set by the subclass on
          // success, into the saved file.
-         activeConnectionConfigElement1.ConnectionString = activeConnectionConfigElement.ConnectionString;
+         savedConnectionConfigElement.ConnectionString = activeConnectionConfigElement.ConnectionString;
       }
 
       // Writes to the executable's config file. RefreshSection then makes later GetSection calls

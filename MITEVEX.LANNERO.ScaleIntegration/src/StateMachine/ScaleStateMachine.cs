@@ -223,8 +223,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
         private void DisplayMenu()
         {
             _scaleController.DisplayPrimaryMessage("MENU");
-            Converter<ScaleFormula, string> cvrtrFrmToStrng = formula => formula.ScaleFormulaDisplay;
-            List<string> formulas = _formulas.ConvertAll<string>(cvrtrFrmToStrng);
+            Converter<ScaleFormula, string> formulaToDisplayText = formula => formula.ScaleFormulaDisplay;
+            List<string> formulas = _formulas.ConvertAll<string>(formulaToDisplayText);
                 
              _logHelper.WriteLog("Formula Displayed: " + formulas[_formulaIndex]);
             _scaleController.DisplayMessageList(formulas, _formulaIndex);
@@ -295,8 +295,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
         
         private void DisplayCurrentIngredientName()
         {
-            var ingredientRexNumber = _formulas[_formulaIndex].MixRecipe[_ingredientIndex].IngredientSalesNumberForScaleDisplay;
-            _scaleController.DisplaySecondaryMessage(ingredientRexNumber);
+            var ingredientSalesNumberForScaleDisplay = _formulas[_formulaIndex].MixRecipe[_ingredientIndex].IngredientSalesNumberForScaleDisplay;
+            _scaleController.DisplaySecondaryMessage(ingredientSalesNumberForScaleDisplay);
         }
 
         private void DisplayPlaceContainerPrompt()
@@ -458,8 +458,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
             var bZero = _currentDisplayWeight == 0;
             // A positive reading is accepted only within tolerance. Negative readings are left to
             // the underpour guards.
-            var bExceedTolerance = _currentDisplayWeight > 0 ? (_currentDisplayWeight + Math.Round(scaleIngredient.TargetGramWeight, 1, MidpointRounding.AwayFromZero)) <= GetTolerance() : false;
-            return bZero ? true : bExceedTolerance;
+            var bWithinTolerance = _currentDisplayWeight > 0 ? (_currentDisplayWeight + Math.Round(scaleIngredient.TargetGramWeight, 1, MidpointRounding.AwayFromZero)) <= GetTolerance() : false;
+            return bZero ? true : bWithinTolerance;
         }
 
         #endregion
@@ -728,7 +728,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
 
         private bool CheckIfBelowMininumOnUnderpourRecalc()
         {
-            var decMinimumAfterRecalcCalculated = false;
+            var belowMinimumAfterRecalc = false;
             var currentMix = _formulas[_formulaIndex];
             var currentTargetGramWeight = currentMix.MixRecipe[_ingredientIndex].TargetGramWeight;
             var newTargetweight = currentTargetGramWeight + _currentDisplayWeight;
@@ -739,16 +739,16 @@ namespace MITEVEX.LANNERO.ScaleIntegration.StateMachine
             // The loop starts at 1 and skips the first recipe entry.
             for (var i = 1; i < currentMix.MixRecipe.Count; i++)
             {
-                var returnValue = currentMix.MixRecipe[i].TargetGramWeight - (currentMix.MixRecipe[i].TargetGramWeight * decScalingFactor);
+                var scaledTargetGramWeight = currentMix.MixRecipe[i].TargetGramWeight - (currentMix.MixRecipe[i].TargetGramWeight * decScalingFactor);
 
-                if (Math.Round(returnValue, 2, MidpointRounding.AwayFromZero) < 0.10m)
+                if (Math.Round(scaledTargetGramWeight, 2, MidpointRounding.AwayFromZero) < 0.10m)
                 {
-                    decMinimumAfterRecalcCalculated = true;
+                    belowMinimumAfterRecalc = true;
                     break;
                 }
             }
 
-            return decMinimumAfterRecalcCalculated;
+            return belowMinimumAfterRecalc;
         }
 
         private void InitializeScale()

@@ -90,14 +90,14 @@ namespace MITEVEX.LANNERO.Domain.Formula.EnvironmentalInfo
                 // This flag marks exclusion, not applicability. It is set for a single ingredient
                 // whose nonvolatile count is below 0.1, or when the weighted nonvolatile total is
                 // zero. Either case makes the property return false.
-                bool isHapsApplicable = ((_ingredients.Count == 1 && _ingredients[0].NonvolatileMaterialCount < 0.1M) || nonCumulativeWeightTotal == 0);
+                bool isHapsExcluded = ((_ingredients.Count == 1 && _ingredients[0].NonvolatileMaterialCount < 0.1M) || nonCumulativeWeightTotal == 0);
 
                 if (!IsHapsAvailable)
                 {
                     return false;
                 }
 
-                if (isHapsApplicable)
+                if (isHapsExcluded)
                 {
                     return false;
                 }
@@ -147,17 +147,17 @@ namespace MITEVEX.LANNERO.Domain.Formula.EnvironmentalInfo
         public decimal CalculateHapsPerGallon()
         {
             decimal haps = 0M;
-            decimal gallonsPerOz = 0M;
+            decimal ingredientGallons = 0M;
             decimal gallonsTotal = 0M;
             decimal lbsTotal;
 
             foreach (FormulaIngredient ingredient in _ingredients)
             {
 
-                gallonsPerOz = ingredient.GallonWeightInGrams;
+                ingredientGallons = ingredient.GallonWeightInGrams;
 
                 haps += (ingredient.GramWeight * ingredient.Haps);
-                gallonsTotal += gallonsPerOz;
+                gallonsTotal += ingredientGallons;
             }
             lbsTotal = gallonsTotal * 453.59237M;
             if (lbsTotal > 0)
