@@ -90,7 +90,7 @@ namespace MITEVEX.LANNERO.DataAccess
                 (MITEVEX.LANNERO.Providers.FeMembershipProvider)Membership.Provider;
             
             MembershipUser membership = provider.CreateChildUser(employee.Login, employee.Password, null,
-                employee.FirstName, employee.LastName, (string)null,
+                employee.FirstName, employee.LastName, null,
                 parentUserKey, out retVal, countryCode, currencyCode);
             if (retVal != MembershipCreateStatus.Success)
             {

@@ -89,7 +89,7 @@ namespace MITEVEX.LANNERO.DataAccess
 
             db.AddInParameter(cmd, "p_productid", DbType.String, productCost.ProductNo);
             db.AddInParameter(cmd, "p_containerSize", DbType.Int32, Convert.ToInt32(productCost.ProductContainerSize));
-            db.AddInParameter(cmd, "p_productCost", DbType.Decimal, Convert.ToDecimal(productCost.ProductCost));
+            db.AddInParameter(cmd, "p_productCost", DbType.Decimal, productCost.ProductCost);
             db.AddInParameter(cmd, "p_isAdditive", DbType.Boolean, productCost.IsAdditive);
             db.AddInParameter(cmd, "p_userid", DbType.Guid, userId);
             db.AddInParameter(cmd, "p_applicationid", DbType.Int32, applicationId);
@@ -110,7 +110,7 @@ namespace MITEVEX.LANNERO.DataAccess
 
             db.AddInParameter(cmd, "p_productid", DbType.String, productCost.ProductNo);
             db.AddInParameter(cmd, "p_containerSize", DbType.Int32, Convert.ToInt32(productCost.ProductContainerSize));
-            db.AddInParameter(cmd, "p_productCost", DbType.Decimal, Convert.ToDecimal(productCost.ProductCost));
+            db.AddInParameter(cmd, "p_productCost", DbType.Decimal, productCost.ProductCost);
             db.AddInParameter(cmd, "p_userid", DbType.Guid, userId);
             db.AddInParameter(cmd, "p_applicationid", DbType.Int32, applicationId);
             db.AddInParameter(cmd, "p_productGalCost", DbType.Decimal, productGalCost);

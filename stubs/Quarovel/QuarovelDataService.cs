@@ -219,7 +219,7 @@ namespace Quarovel
                 var navSet = nav.Key.EndsWith("s") ? nav.Key : nav.Key + "s";
                 object inline = IsEntity(nav.Value)
                     ? EntryXml(serviceRoot, navSet, (Dictionary<string, object>)nav.Value, inner, null)
-                    : (object)new XElement(Atom + "feed",
+                    : new XElement(Atom + "feed",
                         new XElement(Atom + "title", new XAttribute("type", "text"), nav.Key),
                         new XElement(Atom + "id", serviceRoot + href + "/" + nav.Key),
                         new XElement(Atom + "updated", XmlNow()),

@@ -689,9 +689,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
             ingredient = new IngredientStruct();
             ingredient.Name = mixPour.MixIngredientSalesNumber;
             ingredient.ColorName = mixPour.MixIngredientColorName;
-            // Both weight strings hold the same consolidated weight. Only their text form can
-            // differ because of the decimal conversion.
-            ingredient.CumulativeWeight = ((decimal)mixPour.ActualGramWeight).ToString();
+            // Both weight strings hold the same consolidated weight.
+            ingredient.CumulativeWeight = mixPour.ActualGramWeight.ToString();
             ingredient.NonCumulativeWeight = mixPour.ActualGramWeight.ToString();
             ingredient.GramWeight = mixPour.ActualGramWeight;
             return ingredient;

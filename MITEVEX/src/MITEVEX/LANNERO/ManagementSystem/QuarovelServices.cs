@@ -171,7 +171,7 @@ namespace MITEVEX.LANNERO.ManagementSystem
             var materialJob = _jobEntities.Jobs.Expand("Lines")
                 
                 .Where(j => j.RONumber == roNumber && j.ShopId == _shopId);
-            var job = (materialJob.Count() != 0) ? (Job)materialJob.First() : null;
+            var job = (materialJob.Count() != 0) ? materialJob.First() : null;
 
             if (job != null)
             {
@@ -187,10 +187,10 @@ namespace MITEVEX.LANNERO.ManagementSystem
 
 
 			var jobQuery = _jobEntities.Jobs.Expand("Vehicle,Lines").Expand("Vehicle/Color").Where(j => j.RONumber == roNumber && j.ShopId == _shopId);
-            var job = (jobQuery.Count() != 0) ? (Job)jobQuery.First() : null;
+            var job = (jobQuery.Count() != 0) ? jobQuery.First() : null;
 
             var ownerQuery = _customerEntities.VehicleOwners.Where(c => c.ShopId == _shopId && c.Contact.JobId == job.Id);
-			var vehicleOwner = (job != null && ownerQuery.Count() != 0) ? (VehicleOwner)ownerQuery.First() : null;
+			var vehicleOwner = (job != null && ownerQuery.Count() != 0) ? ownerQuery.First() : null;
 
             // A null Closed flag counts as closed, so no order is returned for it.
             if (job == null || (job.Closed ?? true))
