@@ -114,7 +114,7 @@ namespace MITEVEX.LANNERO.Logging
             logEntry.Message += exception.Message;
             logEntry.Categories.Add(_category.ToString());
             logEntry.Severity = System.Diagnostics.TraceEventType.Error;
-            logEntry.Priority = 2;
+            logEntry.Priority = (int)Priority.Normal;
             // This empty-named property puts a line break before the stack trace when extended
             // properties are formatted.
             logEntry.ExtendedProperties.Add("\r\n", "");
@@ -133,7 +133,7 @@ namespace MITEVEX.LANNERO.Logging
                 logEntry.Categories.Add(_category.ToString());
             logEntry.Categories.Add(Category.ApplicationError.ToString());
             logEntry.Severity = System.Diagnostics.TraceEventType.Error;
-            logEntry.Priority = 2;
+            logEntry.Priority = (int)Priority.Normal;
             logEntry.ExtendedProperties.Add("\r\n", "");
             logEntry.ExtendedProperties.Add("StackTrace", exception.StackTrace);
             Microsoft.Practices.EnterpriseLibrary.Logging.Logger.Write(logEntry);

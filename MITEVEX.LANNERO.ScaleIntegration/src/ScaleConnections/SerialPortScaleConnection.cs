@@ -156,9 +156,8 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleConnections
 
         void IScaleConnection.ResetReadWriteTimeouts()
         {
-            // -1 is SerialPort.InfiniteTimeout.
-            _serialPort.WriteTimeout = -1;  //infinite
-            _serialPort.ReadTimeout = -1; //infinite
+            _serialPort.WriteTimeout = SerialPort.InfiniteTimeout;  //infinite
+            _serialPort.ReadTimeout = SerialPort.InfiniteTimeout; //infinite
         }
 
         bool IScaleConnection.DetectionMode
