@@ -52,8 +52,7 @@ namespace MITEVEX.Color.Common
             Stream stream = new MemoryStream();
             _chart.SaveImage(stream, ChartImageFormat.Png);
             stream.Position = 0;
-            var image = Image.FromStream(stream);
-            return image;
+            return Image.FromStream(stream);
         }
 
 

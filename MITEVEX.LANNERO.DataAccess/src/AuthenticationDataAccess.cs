@@ -200,8 +200,7 @@ namespace MITEVEX.LANNERO.DataAccess
 			{
 				if (reader.Read())
 				{
-					bool result = Convert.ToBoolean(reader["ifex"]);
-					return result;
+					return Convert.ToBoolean(reader["ifex"]);
 				}
 			}
 			return false;

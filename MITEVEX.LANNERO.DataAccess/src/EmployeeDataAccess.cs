@@ -233,9 +233,7 @@ namespace MITEVEX.LANNERO.DataAccess
 
             database.ExecuteNonQuery(dbCommand);
 
-            object retVal = database.GetParameterValue(dbCommand, "p_employee_count");
-
-            return Convert.ToInt32(retVal);
+            return Convert.ToInt32(database.GetParameterValue(dbCommand, "p_employee_count"));
         }
     }
 }

@@ -80,8 +80,7 @@ namespace MITEVEX.LANNERO.DataAccess
             db.AddInParameter(cmd, "p_start_date", DbType.Date, frmDate);
             db.AddInParameter(cmd, "p_end_date", DbType.Date, tDate);
 	        
-            var reports = GetReportInfo(db, cmd);
-            return reports;
+            return GetReportInfo(db, cmd);
         }
 
         /// <summary>
@@ -187,8 +186,7 @@ namespace MITEVEX.LANNERO.DataAccess
             db.AddInParameter(cmd, "p_start_date", DbType.Date, frmDate);
             db.AddInParameter(cmd, "p_end_date", DbType.Date, tDate);
             
-            var reports = GetMixAccuracyInfo(db, cmd, currencyCode);
-            return reports;
+            return GetMixAccuracyInfo(db, cmd, currencyCode);
         }
 
         /// <summary>

@@ -886,8 +886,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleClient.ScaleManager
         {
             // GetTempFileName creates an empty .tmp file. The PDF goes to that name with .pdf
             // appended, which is a separate file.
-            var pdffilepath = Path.GetTempFileName();
-            return pdffilepath + ".pdf";
+            return Path.GetTempFileName() + ".pdf";
         }
 
         private bool IsHavingInvalidMixResults()
