@@ -71,9 +71,10 @@ CREATE TABLE IF NOT EXISTS lannero_users (
   cust_key VARCHAR(50),
   KEY (parent_userid));
 
--- HR source of the employees who may sign in with their EID (VALIDATION_PKG).
+-- HR source of the employees who may sign in with their EID and HR password (VALIDATION_PKG).
 CREATE TABLE IF NOT EXISTS hr_employees (
   employee_eid VARCHAR(50) PRIMARY KEY,
+  password VARCHAR(50),
   first_name VARCHAR(100),
   last_name VARCHAR(100),
   company_email VARCHAR(256),

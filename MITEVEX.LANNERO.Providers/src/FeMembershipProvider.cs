@@ -194,13 +194,33 @@ namespace MITEVEX.LANNERO.Providers
             MembershipUserCollection childUsers = GetChildUsers(parentUserKey);
             foreach (MembershipUser user in childUsers)
             {
-                if (base.ValidateUser(user.UserName, password))
+                if (HasPassword(user, password))
                 {
                     return user;
                 }
             }
 
             return null;
+        }
+
+        // Whether the approved, unlocked user holds this clear password. Unlike ValidateUser, it
+        // records no failed attempt and no login, so checking a group leaves its members as they were.
+        private bool HasPassword(MembershipUser user, string password)
+        {
+            using (var dataConnection = new OracleConnection(_oracleConnectionString))
+            {
+                using (var dataCommand = new OracleCommand())
+                {
+                    dataCommand.CommandType = CommandType.Text;
+                    dataCommand.Connection = dataConnection;
+                    dataCommand.CommandText =
+                        @"SELECT password FROM ora_aspnet_membership WHERE userid = :userid AND passwordformat = 0 AND isapproved = 1 AND islockedout = 0";
+                    dataCommand.Parameters.Add("userid", OracleDbType.Raw, user.ProviderUserKey, ParameterDirection.Input);
+
+                    dataConnection.Open();
+                    return password == dataCommand.ExecuteScalar() as string;
+                }
+            }
         }
 
         //Validates if Login is unique
@@ -263,6 +283,7 @@ namespace MITEVEX.LANNERO.Providers
                     dataCommand.CommandType = CommandType.StoredProcedure;
                     dataCommand.Connection = dataConnection;
                     dataCommand.Parameters.Add("v_eid", OracleDbType.Varchar2, 50, username, ParameterDirection.Input);
+                    dataCommand.Parameters.Add("v_password", OracleDbType.Varchar2, 50, password, ParameterDirection.Input);
                     dataCommand.Parameters.Add("v_app_name", OracleDbType.Varchar2, 50, ApplicationName, ParameterDirection.Input);
                     dataCommand.Parameters.Add("v_firstname", OracleDbType.Varchar2, 50, "", ParameterDirection.Output);
                     dataCommand.Parameters.Add("v_lastname", OracleDbType.Varchar2, 50, "", ParameterDirection.Output);
@@ -308,7 +329,7 @@ namespace MITEVEX.LANNERO.Providers
             MembershipUserCollection childUsers = GetChildUsers(parentUserKey);
             foreach (MembershipUser user in childUsers)
             {
-                if (base.ValidateUser(user.UserName, password) && user.UserName != userName)
+                if (HasPassword(user, password) && user.UserName != userName)
                 {
                     return false; //password not unique
                 }

@@ -69,6 +69,10 @@ namespace Backend.Tests.Providers
             Assert.True(Provider.ValidateUniquePassword(mainKey, "other11", main.UserName));
             Assert.Equal(child.UserName.ToLower(), Provider.GetUserByPassword(mainKey, "shared1").UserName);
             Assert.Null(Provider.GetUserByPassword(mainKey, "nobody1"));
+            // Checking records no failed sign-in: five checks would reach maxInvalidPasswordAttempts.
+            for (var i = 0; i < 4; i++)
+                Provider.ValidateUniquePassword(mainKey, "other11", main.UserName);
+            Assert.True(Provider.ValidateUser(child.UserName, "shared1"));
         }
 
         [Fact]
@@ -85,11 +89,12 @@ namespace Backend.Tests.Providers
         public void ActiveHrEmployeeIsMigratedAtFirstLogin()
         {
             var eid = Db.NewName("E");
-            Db.Scalar("INSERT INTO hr_employees (employee_eid, first_name, last_name, company_email, country_code, is_active) VALUES (@p0, 'Eve', 'Hr', 'eve@example.com', 'CA', 1)", eid);
+            Db.Scalar("INSERT INTO hr_employees (employee_eid, password, first_name, last_name, company_email, country_code, is_active) VALUES (@p0, 'first11', 'Eve', 'Hr', 'eve@example.com', 'CA', 1)", eid);
 
             Assert.True(Provider.IsActiveEmployee(eid));
             Assert.False(Provider.IsActiveEmployee(Db.NewName("E")));
             Assert.False(Provider.ValidateUser(Db.NewName("E"), "first11"));
+            Assert.False(Provider.ValidateUser(eid, "First11"));
             Assert.True(Provider.ValidateUser(eid, "first11"));
 
             var user = Provider.GetUser(eid);
