@@ -1,6 +1,7 @@
 using System;
 using MITEVEX.LANNERO.Common.Constants;
 using MITEVEX.LANNERO.Domain.Formula;
+using MITEVEX.LANNERO.Domain.Formula.Usage;
 using Xunit;
 
 namespace Backend.Tests.Domain
@@ -17,6 +18,14 @@ namespace Backend.Tests.Domain
             Assert.Equal("pds.pdf", header.PDSFile);
             // The cost suffix shows only when the featureSettings section turns it on.
             Assert.Equal("1234-05", header.SalesNumberCostSuffix);
+        }
+
+        [Fact]
+        public void AStandardUsageReadsTheSameThroughItsBaseClass()
+        {
+            FormulaUsage usage = new StandardFormulaUsage("E1", "A2", "Red", new Manufacturer("F", "Ford", null), null, null, "2001", "2005", "V");
+
+            Assert.Equal("Ford Red 2001-2005 V E1, A2", $"{usage.Manufacturer.Name} {usage.ColorName} {usage.BeginYear}-{usage.EndYear} {usage.VinCode} {usage.ManufacturerColorCode}");
         }
     }
 }

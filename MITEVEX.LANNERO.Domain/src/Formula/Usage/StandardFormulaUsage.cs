@@ -6,6 +6,7 @@ namespace MITEVEX.LANNERO.Domain.Formula.Usage
     public class StandardFormulaUsage : FormulaUsage
     {
         public StandardFormulaUsage(string exteriorCode, string accentCode, string colorName, Manufacturer manufacturer, Model model, List<VehiclePart> vehicleParts, string beginYear, string endYear, string vinCode)
+            : base(manufacturer, exteriorCode, colorName, beginYear, endYear, vinCode)
         {
             AccentCode = accentCode;
             Model = model;
