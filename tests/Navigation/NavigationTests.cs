@@ -19,6 +19,8 @@ namespace Backend.Tests.Navigation
             // [SerializeAsInt32] writes the number; without it the name is written.
             Assert.EndsWith("&SearchType=2", url);
             Assert.Contains("SearchType=Vehicle", new FormulaUsageParameter(SearchType.Vehicle, "1", "F", "01", false).ToQueryString());
+            Assert.Contains("FormulaNumber=F7", new FormulaAlternateParameter(SearchType.Special, "SW", "QT", "F7").ToQueryString());
+            Assert.Contains("FormulaNumber=F7", new FormulaQualitySearchParameters(SearchType.Special, "F7", "SW", "QT").ToQueryString());
         }
 
         [Fact]

@@ -26,11 +26,13 @@ namespace MITEVEX.LANNERO.Navigation.Parameters
         /// <param name="qualityCode">The quality code.</param>
         /// <param name="formulaNumber">The formula number.</param>
         public FormulaAlternateParameter(SearchType searchType, string brandId, string qualityCode, string formulaNumber)
-            : base(searchType, brandId, qualityCode) { }
+            : base(searchType, brandId, qualityCode)
+        {
+            FormulaNumber = formulaNumber;
+        }
 
         /// <summary>
-        /// The formulaNumber overload above drops its last argument; it builds the same state as
-        /// the three-argument constructor.
+        /// Initializes a new instance of the <see cref="FormulaAlternateParameter"/> class.
         /// </summary>
         public FormulaAlternateParameter() { }
 
@@ -38,6 +40,11 @@ namespace MITEVEX.LANNERO.Navigation.Parameters
         /// Not set by any constructor; callers assign it.
         /// </summary>
         public string SupplierCode { get; set; }
+
+        /// <summary>
+        /// Gets or sets the formula number.
+        /// </summary>
+        public string FormulaNumber { get; set; }
     }
         
 }

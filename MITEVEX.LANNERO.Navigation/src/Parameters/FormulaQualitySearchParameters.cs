@@ -19,7 +19,7 @@ namespace MITEVEX.LANNERO.Navigation.Parameters
         public FormulaQualitySearchParameters(SearchType searchType, string formulaNumber, string brandId, string qualityId)
             : base(searchType)
         {
-            // formulaNumber is accepted but not stored.
+            FormulaNumber = formulaNumber;
             BrandID = brandId;
             QualityID = qualityId;
         }
@@ -28,6 +28,14 @@ namespace MITEVEX.LANNERO.Navigation.Parameters
         /// Initializes a new instance of the <see cref="FormulaQualitySearchParameters"/> class.
         /// </summary>
         public FormulaQualitySearchParameters() { }
+
+        /// <summary>
+        /// Gets or sets the formula number.
+        /// </summary>
+        /// <value>
+        /// The formula number.
+        /// </value>
+        public string FormulaNumber { get; set; }
 
         /// <summary>
         /// Gets or sets the brand ID.
