@@ -4,9 +4,10 @@ namespace MITEVEX.LANNERO.ScaleIntegration.Updater
 {
     public static class VersionHelper
     {
-        public static int ParseVersionValue(Version version)
+        public static long ParseVersionValue(Version version)
         {
-            return int.Parse(version.ToString().Replace(".", ""));
+            // Each part of an assembly version fits in 16 bits, so the value keeps the versions' order.
+            return (long)version.Major << 48 | (long)version.Minor << 32 | (long)Math.Max(version.Build, 0) << 16 | (long)Math.Max(version.Revision, 0);
         }
     }
 }

@@ -45,6 +45,7 @@ namespace Backend.Tests.Updater
                 var server = new Uri("http://127.0.0.1:" + port + "/");
                 var version = UpdateManager.CheckForUpdates(new Uri(server, "version.txt"));
                 Assert.True(VersionHelper.ParseVersionValue(version) > VersionHelper.ParseVersionValue(new Version(1, 1, 0, 0)));
+                Assert.True(VersionHelper.ParseVersionValue(new Version(2, 0, 0, 0)) > VersionHelper.ParseVersionValue(new Version(1, 10, 0, 0)));
 
                 UpdateManager.UpdateScaleFiles(new Uri(server, "ScaleClient.zip"), install);
 
