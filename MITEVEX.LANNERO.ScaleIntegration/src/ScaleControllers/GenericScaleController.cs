@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading;
 using MITEVEX.LANNERO.Common;
@@ -74,11 +75,13 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
             _logHelper.WriteLog(string.Format("TargetWeight: {0} g", _targetWeight), _logCategories);
             _logHelper.WriteLog(string.Format("Displayed on Scale: {0} g", ingredientWeight), _logCategories);
 
-            SendCommand("INGRD", ingredientWeight.ToString(), weightUnit);
+            SendCommand("INGRD", ingredientWeight.ToString(CultureInfo.InvariantCulture), weightUnit);
         }
 
         decimal IScaleController.GetStableWeight()
         {
+            // A reply that came after an earlier call timed out must not answer this one.
+            _stableWeightResponse.Reset();
             SendCommand("STABLE");
             // Blocks up to 3000 ms for an SWGT reply. The event is auto-reset, so each signal
             // releases one waiter.
@@ -133,6 +136,7 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
 
         ScaleInformation IScaleController.GetScaleInfo()
         {
+            _scaleInfoResponse.Reset();
             SendCommand("DEVICE");
             if (!_scaleInfoResponse.WaitOne(_responseTimeoutBase, true))
             {
@@ -192,10 +196,10 @@ namespace MITEVEX.LANNERO.ScaleIntegration.ScaleControllers
         private void ParseStableWeightResponse(string details)
         {
             decimal stableWeight;
-            // The details keep the space after the keyword, and TryParse's default style accepts
-            // leading whitespace. Unparsable text stores nothing and does not signal, so
-            // GetStableWeight then times out.
-            if (decimal.TryParse(details, out stableWeight))
+            // The details keep the space after the keyword, and the Number style accepts leading
+            // whitespace. The scale writes a dot whatever the culture. Unparsable text stores
+            // nothing and does not signal, so GetStableWeight then times out.
+            if (decimal.TryParse(details, NumberStyles.Number, CultureInfo.InvariantCulture, out stableWeight))
             {
                 _stableWeight = stableWeight;
                 // A reading counts as valid at or above the negated target. With a target of 12.5,
