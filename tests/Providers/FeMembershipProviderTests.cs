@@ -69,7 +69,7 @@ namespace Backend.Tests.Providers
             Assert.True(Provider.ValidateUniquePassword(mainKey, "other11", main.UserName));
             Assert.Equal(child.UserName.ToLower(), Provider.GetUserByPassword(mainKey, "shared1").UserName);
             Assert.Null(Provider.GetUserByPassword(mainKey, "nobody1"));
-            // Checking records no failed sign-in: five checks would reach maxInvalidPasswordAttempts.
+            // With the lookup above these make five checks, maxInvalidPasswordAttempts; none may count as a failed sign-in.
             for (var i = 0; i < 4; i++)
                 Provider.ValidateUniquePassword(mainKey, "other11", main.UserName);
             Assert.True(Provider.ValidateUser(child.UserName, "shared1"));
